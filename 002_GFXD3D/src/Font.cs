@@ -40,8 +40,8 @@ namespace GFX.D3D
 		public void Draw(string text, RectangleF area, float z, TextAlignment alignment)
 		{
 			// if nothing was specified for the alignment, default to top-left
-			if (alignment == TextAlignment.NotSet)
-				alignment = TextAlignment.TopLeft;
+			if (alignment == TextAlignment.Default)
+				alignment = TextAlignment.Left | TextAlignment.Top;
 
 			DrawTextFormat format = DrawTextFormat.NoClip;
 
@@ -53,8 +53,8 @@ namespace GFX.D3D
 			Rectangle textarea = _Font.MeasureString(_FontSprite, text, DrawTextFormat.None, Color.White);
 
 			int x = 0, y = 0;
-			// Center is tested before Left and Right, so a value that has both bits uses centring.
-			if (((int)alignment & (int)TextAlignment.Center) == (int)TextAlignment.Center)
+			// HorizontalCentre is tested before Left and Right, so a value that has both bits uses centring.
+			if (((int)alignment & (int)TextAlignment.HorizontalCentre) == (int)TextAlignment.HorizontalCentre)
 				x = ((int)area.Left + (int)area.Right) / 2 - textarea.Width / 2;
 			else if (((int)alignment & (int)TextAlignment.Left) == (int)TextAlignment.Left)
 				x = (int)area.Left;
@@ -63,7 +63,7 @@ namespace GFX.D3D
 
 			if (((int)alignment & (int)TextAlignment.Top) == (int)TextAlignment.Top)
 				y = (int)area.Top;
-			else if (((int)alignment & (int)TextAlignment.Middle) == (int)TextAlignment.Middle)
+			else if (((int)alignment & (int)TextAlignment.VerticalCentre) == (int)TextAlignment.VerticalCentre)
 				y = ((int)area.Top + (int)area.Bottom) / 2 - textarea.Height / 2;
 			else if (((int)alignment & (int)TextAlignment.Bottom) == (int)TextAlignment.Bottom)
 				y = (int)area.Bottom - textarea.Height;

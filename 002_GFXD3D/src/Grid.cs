@@ -18,7 +18,7 @@ namespace GFX.D3D
 		const int NumGridVertices = 500;
 
 		//Holds info on direct3d stuff::
-		Device _device = null;
+		Microsoft.DirectX.Direct3D.Device _device = null;
 
 		VertexBuffer _vertexBuffer = null;
 
@@ -26,7 +26,7 @@ namespace GFX.D3D
 
 		bool _disposed = false;
 
-		public Grid(Device device)
+		public Grid(Microsoft.DirectX.Direct3D.Device device)
 		{
 			_device = device;
 			

@@ -8,7 +8,7 @@ namespace GFX.D3D
 	/// </summary>
 	class SpriteRenderCache : System.IDisposable
 	{
-		private Device _Device = null;
+		private Microsoft.DirectX.Direct3D.Device _Device = null;
 
 		private TextureManager _TextureManager = null;
 
@@ -18,7 +18,7 @@ namespace GFX.D3D
 
 		private bool _Disposed = false;
 
-		public SpriteRenderCache(Device device, TextureManager manager)
+		public SpriteRenderCache(Microsoft.DirectX.Direct3D.Device device, TextureManager manager)
 		{
 			_Device = device;
 			_TextureManager = manager;

@@ -9,7 +9,7 @@ namespace GFX.D3D
 	{
 		public const int MaxSprites = 1000;
 
-		Device _Device = null;
+		Microsoft.DirectX.Direct3D.Device _Device = null;
 
 		VertexBuffer _VertexBuffer = null;
 
@@ -30,7 +30,7 @@ namespace GFX.D3D
 		
 		private bool _Disposed = false;
 
-		public SpriteRenderBucket( Device device )
+		public SpriteRenderBucket( Microsoft.DirectX.Direct3D.Device device )
 		{
 			_Device = device;
 

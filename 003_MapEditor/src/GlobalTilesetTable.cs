@@ -55,7 +55,7 @@ namespace MapEditor
         public ushort GetGlobalIdFromLocalId(ushort localTilesetId)
         {
             if (!_localToGlobalMap.ContainsKey(localTilesetId))
-                return TilesetTable.InvalidTileset;
+                return TilesetTable.InvalidTilesetId;
 
             return _localToGlobalMap[localTilesetId];
         }
@@ -79,7 +79,7 @@ namespace MapEditor
                 Tileset t = _globalTilesets[globalTilesetId];
                 if (t == null)
                 {
-                    return TilesetTable.InvalidTileset;
+                    return TilesetTable.InvalidTilesetId;
                 }
                 else
                 {
@@ -91,20 +91,20 @@ namespace MapEditor
         public ushort GetLocalIdFromName (string tilesetName)
         {
             ushort localId = _localTilesets[tilesetName];
-            if (localId == TilesetTable.InvalidTileset) // not in the local tilesets
+            if (localId == TilesetTable.InvalidTilesetId) // not in the local tilesets
             {
                 ushort globalId = _globalTilesets[tilesetName];
 
-                if (globalId == TilesetTable.InvalidTileset)
+                if (globalId == TilesetTable.InvalidTilesetId)
                 {
                     // it just isn't loaded
-                    return TilesetTable.InvalidTileset;
+                    return TilesetTable.InvalidTilesetId;
                 }
 
                 localId = GetLocalIdFromGlobalId(globalId);
                 // After the global lookup succeeds, the local id should be valid, because adding
                 // the tileset locally registers it.
-                System.Diagnostics.Debug.Assert(localId != TilesetTable.InvalidTileset, "Global2local returned invalid");
+                System.Diagnostics.Debug.Assert(localId != TilesetTable.InvalidTilesetId, "Global2local returned invalid");
             }
 
             return localId;
@@ -135,7 +135,7 @@ namespace MapEditor
                 {
                     ushort local = _localTilesets[t.Name];
                     ushort global = _globalTilesets[t.Name];
-                    if (local != TilesetTable.InvalidTileset && global != TilesetTable.InvalidTileset)
+                    if (local != TilesetTable.InvalidTilesetId && global != TilesetTable.InvalidTilesetId)
                     { // needs to already exist in both for a conversion to exist
                         _globalToLocalMap.Add(global, local);
                         _localToGlobalMap.Add(local, global);
@@ -150,7 +150,7 @@ namespace MapEditor
         {
             string name = e.Tileset.Name;
             ushort global = GlobalTilesets[name];
-            if (global == TilesetTable.InvalidTileset)
+            if (global == TilesetTable.InvalidTilesetId)
                 return;
             _localToGlobalMap.Add(e.TilesetId, global);
             _globalToLocalMap.Add(global, e.TilesetId);

@@ -3,6 +3,7 @@ using GFX;
 using MapEditor.EditStates;
 using System.Drawing;
 using MapEditor.Document;
+using Tile = MapEditor.Document.Tile;
 
 namespace MapEditor {
     /// <summary>

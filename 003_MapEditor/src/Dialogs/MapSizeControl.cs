@@ -115,6 +115,7 @@ namespace MapEditor.Dialogs
 			this._widthTrackBar.TabIndex = 5;
 			this._widthTrackBar.TickFrequency = 1024;
 			this._widthTrackBar.Value = 1024;
+			this._widthTrackBar.Scroll += new System.EventHandler(this._sizeTrackBar_Scroll);
 			// 
 			// MapSizeControl
 			// 

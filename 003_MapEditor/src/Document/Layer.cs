@@ -30,6 +30,10 @@ namespace MapEditor.Document
             }
         }
 
+        /// <summary>
+        /// These are the tile width and height in pixels, used to turn map pixel coordinates into
+        /// tile indices. Tools divide by them, so they must be nonzero.
+        /// </summary>
         public int TileWidth { get { return _tileWidth; } }
 
         public int TileHeight { get { return _tileHeight; } }

@@ -106,14 +106,14 @@ namespace MapEditor.DocumentFile
             public ushort ImportTileset(string tilesetName, TilesetTable localTilesets, TilesetTable globalTilesets)
             {
                 tilesetName = string.Format("Legacy.{0}", tilesetName);
-                if (localTilesets[tilesetName] != TilesetTable.InvalidTileset)
+                if (localTilesets[tilesetName] != TilesetTable.InvalidTilesetId)
                     return localTilesets[tilesetName];
-                if (globalTilesets[tilesetName] != TilesetTable.InvalidTileset)
+                if (globalTilesets[tilesetName] != TilesetTable.InvalidTilesetId)
                 {
                     Tileset globalTileset = globalTilesets[globalTilesets[tilesetName]];
                     return localTilesets.AddTileset(globalTileset);
                 }
-                return TilesetTable.InvalidTileset;
+                return TilesetTable.InvalidTilesetId;
             }
         }
 
@@ -213,7 +213,7 @@ namespace MapEditor.DocumentFile
                     flags2[i] = reader.ReadByte();
                 }
 
-                if (tilesetId == TilesetTable.InvalidTileset)
+                if (tilesetId == TilesetTable.InvalidTilesetId)
                 {
                     warnings += string.Format("Couldn't find legacy tileset {0} for layer {1}. Layer skipped.\r\n", tilesetName, layerName);
                     continue;

@@ -1,5 +1,4 @@
 using MapEditor.EditStates;
-using MapEditor.TileTransforms;
 
 namespace MapEditor.Filters {
     [MapEditor.FilterAttributes.DescriptionAttribute("Auto Fringe", "Render")]

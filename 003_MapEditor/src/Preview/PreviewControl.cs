@@ -11,13 +11,6 @@ using System.Runtime.CompilerServices;
 namespace MapEditor.Preview
 {
 	/// <summary>
-	/// Represents a delegate that handles the <see cref="PreviewControl.LayerPreviewUpdated"/> event.
-	/// </summary>
-	/// <param name="sender">The object that sent this event.</param>
-	/// <param name="e">The event arguments.</param>
-	internal delegate void LayerPreviewUpdatedEventHandler(object sender, LayerPreviewUpdatedEventArgs e);
-
-	/// <summary>
 	/// Represents a static preview of the map.
 	/// </summary>
 	internal class PreviewControl : PictureBox

@@ -90,8 +90,8 @@ namespace MapEditor.TileSelections
                 {
                     // The mask is indexed from the unclipped origin, so clipping does not shift
                     // it. With left -2, layer x 0 reads mask column 2 + maskLeft. Indices past the
-                    // mask's bounds throw.
-                    if (mask[x - left + maskLeft, y - top + maskTop])
+                    // mask's bounds throw. A null mask means the whole area.
+                    if (mask == null || mask[x - left + maskLeft, y - top + maskTop])
                     {
                         layer[x, y] = Document.Tile.Empty;
                     }
