@@ -99,12 +99,12 @@ namespace MapEditor.Tests
         /// <summary>
         /// Answers the next modal dialog that matches: answer sets it up and gives its result.
         /// </summary>
-        public static void Answer<T>(Func<T, DialogResult> answer) where T : Form
+        public static void Answer<T>(Func<T, DialogResult> answer, Func<T, bool> which = null) where T : Form
         {
             Timer timer = new Timer { Interval = 20 };
             timer.Tick += (sender, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal && (which == null || which(f)));
                 if (form == null)
                     return;
                 timer.Stop();
@@ -112,6 +112,23 @@ namespace MapEditor.Tests
                 form.DialogResult = answer(form);
             };
             timer.Start();
+        }
+
+        /// <summary>Answers the next message box: answer gets its text and gives its result.</summary>
+        public static void AnswerMessageBox(Func<string, DialogResult> answer)
+        {
+            Answer<Form>(box => answer(Get<string>(box, "msgbox_text")), box => box.GetType().Name == "MessageBoxForm");
+        }
+
+        /// <summary>Answers the file dialog's next showing with the file, as its Open or Save button does.</summary>
+        public static void AnswerFile(FileDialog dialog, string filename)
+        {
+            dialog.FileName = filename;
+            Answer<Form>(form =>
+            {
+                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                return form.DialogResult;
+            }, form => form.GetType().Name == "DialogForm");
         }
 
         /// <summary>Reads a private field of a dialog or control.</summary>

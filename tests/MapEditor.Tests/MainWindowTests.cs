@@ -65,10 +65,10 @@ namespace MapEditor.Tests
         {
             using (Editor editor = new Editor(Editor.NewMap(1024, 1024)))
             {
-                string caption = null;
-                Editor.Answer<Form>(box => { caption = box.Text; return DialogResult.OK; });
+                string information = null;
+                Editor.AnswerMessageBox(text => { information = text; return DialogResult.OK; });
                 editor.Click("_viewRendererInformationMenuItem");
-                Assert.Equal("Renderer Information", caption);
+                Assert.StartsWith("Direct3D Renderer.", information);
 
                 D3D.Device device = Direct3D(editor.Field<DocumentView.ViewportControl>("_viewportControl").GFXDevice);
                 // The grid starts shown; each click toggles it and redraws.

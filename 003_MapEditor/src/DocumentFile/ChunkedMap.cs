@@ -298,15 +298,17 @@ namespace MapEditor.DocumentFile
 		static void _loadLayerTileBlock(Chunk chunk, Map map)
 		{
 			int layerIx = chunk.Reader.ReadInt32();
-			chunk.Reader.ReadInt32();
-			chunk.Reader.ReadInt32();
+			int width = chunk.Reader.ReadInt32();
+			int height = chunk.Reader.ReadInt32();
 			
 			if (layerIx < 0 || layerIx >= map.Layers.Count)
 			{
 				throw new Exception("Invalid layer index.");
 			}
 			
+			// The block keeps the size it was saved with, which need not be map size / tile size.
 			Layer layer = map.Layers[layerIx];
+			layer.Tiles = new TileBlock(width, height);
 			TileBlock tiles = layer.Tiles;
 			
 			for (int y = 0; y < tiles.Height; y++)
