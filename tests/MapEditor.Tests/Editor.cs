@@ -62,20 +62,38 @@ namespace MapEditor.Tests
             Application.DoEvents();
         }
 
-        /// <summary>Presses and releases a mouse button at a map pixel on the viewport, with the tool selected now.</summary>
+        /// <summary>
+        /// Presses a mouse button on the viewport at the first map pixel, moves through the others
+        /// and releases it at the last, through the window's own viewport mouse handlers.
+        /// </summary>
         public void Drag(MouseButtons button, params int[] mapPixels)
         {
+            // The window points are those of the view as the drag starts.
             ViewportState viewport = State<ViewportState>();
-            ITool tool = Field<ToolsToolStrip>("_toolsToolStrip").SelectedTool;
+            System.Drawing.Point[] points = new System.Drawing.Point[mapPixels.Length / 2];
+            for (int i = 0; i < points.Length; i++)
+                points[i] = viewport.MapMapCoordToWindowCoord(mapPixels[i * 2], mapPixels[i * 2 + 1]);
             for (int i = 0; i < mapPixels.Length; i += 2)
             {
-                System.Drawing.Point p = viewport.MapMapCoordToWindowCoord(mapPixels[i], mapPixels[i + 1]);
+                MouseEventArgs e = new MouseEventArgs(button, 1, points[i / 2].X, points[i / 2].Y, 0);
                 if (i == 0)
-                    tool.MouseDown(p.X, p.Y, button);
-                tool.MouseMove(p.X, p.Y, button);
+                    Call("_viewportControl_MouseDown", Form, e);
+                Call("_viewportControl_MouseMove", Form, e);
                 if (i == mapPixels.Length - 2)
-                    tool.MouseUp(p.X, p.Y, button);
+                    Call("_viewportControl_MouseUp", Form, e);
             }
+        }
+
+        /// <summary>Chooses a tool by its button on the tool strip.</summary>
+        public void SelectTool(string name)
+        {
+            Field<ToolsToolStrip>("_toolsToolStrip").Items["_" + name + "ToolButton"].PerformClick();
+        }
+
+        /// <summary>Presses a key on the window, as its hotkeys are pressed.</summary>
+        public void Key(Keys key)
+        {
+            Call("MainForm_KeyDown", Form, new KeyEventArgs(key));
         }
 
         public void Undo() { Click("_editUndoMenuItem"); }

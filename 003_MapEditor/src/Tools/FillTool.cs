@@ -59,8 +59,7 @@ namespace MapEditor.Tools
 			Size tileSize = new Size(layer.TileWidth, layer.TileHeight);
 			Point tileCoord = new Point(coord.X / tileSize.Width, coord.Y / tileSize.Height);
 
-			// The bounds start at the clicked tile, so a click outside the layer still gives a 1x1
-			// clone box at that point.
+			// The bounds start at the clicked tile and grow with the fill.
 			int minx = tileCoord.X, maxx = tileCoord.X;
 			int miny = tileCoord.Y, maxy = tileCoord.Y;
 
@@ -100,16 +99,16 @@ namespace MapEditor.Tools
 							queue.Enqueue(new Point(i, pt.Y + 1));
 					}
 				}
+
+				// Only the bounding box of the filled region is cloned and committed. For example, a
+				// fill covering tiles x 3..7 and y 2..4 gives a 5x3 block placed at (3,2).
+				TileBlock clipbuffer = data.Clone(minx, miny, maxx - minx + 1, maxy - miny + 1);
+				// The mask offset (minx, miny) maps clip-buffer coordinates back onto the layer-sized
+				// region array.
+				selection.FillArea(clipbuffer, 0, 0, clipbuffer.Width, clipbuffer.Height, region, minx, miny);
+
+				_migrator.CommitAction(new PlaceTilesAction("Fill", _mapState.SelectedLayerIndex, clipbuffer, minx, miny));
 			}
-
-			// Only the bounding box of the filled region is cloned and committed. For example, a
-			// fill covering tiles x 3..7 and y 2..4 gives a 5x3 block placed at (3,2).
-			TileBlock clipbuffer = data.Clone(minx, miny, maxx - minx + 1, maxy - miny + 1);
-			// The mask offset (minx, miny) maps clip-buffer coordinates back onto the layer-sized
-			// region array.
-			selection.FillArea(clipbuffer, 0, 0, clipbuffer.Width, clipbuffer.Height, region, minx, miny);
-
-			_migrator.CommitAction(new PlaceTilesAction("Fill", _mapState.SelectedLayerIndex, clipbuffer, minx, miny));
 		}
 		public void MouseUp(int x, int y, MouseButtons button) { }
 		public void MouseMove(int x, int y, MouseButtons button) { }

@@ -156,16 +156,20 @@ namespace MapEditor.Tools
                         _maxDragExtents.Right > tiles.Width ? tiles.Width : _maxDragExtents.Right,
                         _maxDragExtents.Bottom > tiles.Height ? tiles.Height : _maxDragExtents.Bottom);
 
-                    TileBlock patchToCommit = _scratchLayerState.MakePatch(
-                        tiles,
-                        clippedDragExtents.Left,
-                        clippedDragExtents.Top,
-                        clippedDragExtents.Width,
-                        clippedDragExtents.Height);
+                    // A stroke wholly outside the layer clips to nothing and changes nothing.
+                    if (clippedDragExtents.Width > 0 && clippedDragExtents.Height > 0)
+                    {
+                        TileBlock patchToCommit = _scratchLayerState.MakePatch(
+                            tiles,
+                            clippedDragExtents.Left,
+                            clippedDragExtents.Top,
+                            clippedDragExtents.Width,
+                            clippedDragExtents.Height);
 
-                    _migrator.CommitAction(
-                        new Actions.PlaceTilesAction("Pencil", layerIndex, patchToCommit,
-                            clippedDragExtents.Left, clippedDragExtents.Top));
+                        _migrator.CommitAction(
+                            new Actions.PlaceTilesAction("Pencil", layerIndex, patchToCommit,
+                                clippedDragExtents.Left, clippedDragExtents.Top));
+                    }
                 }
 
                 // Closed with the unclipped extents so the whole touched area is released even if
