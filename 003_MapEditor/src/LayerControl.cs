@@ -190,7 +190,7 @@ namespace MapEditor
         private void _map_LayerMoved(object sender, LayerMovedEventArgs e)
         {
             // the layer list and the layer list bindings are in reversed order
-            _layerList.MoveItem(_layerList.ToItemIndex(e.OriginalLayerIndex), _layerList.ToItemIndex(e.NewLayerIndex));
+            _changeItems(() => _layerList.MoveItem(_layerList.ToItemIndex(e.OriginalLayerIndex), _layerList.ToItemIndex(e.NewLayerIndex)));
         }
 
         #endregion
@@ -206,7 +206,7 @@ namespace MapEditor
                 // the layer list and the layer list bindings are in reversed order
                 int insertAt = (layers.Count - 1) - e.LayerIndex;
 
-                _layerList.Items.Insert(insertAt, addedLayer);
+                _changeItems(() => _layerList.Items.Insert(insertAt, addedLayer));
             }
         }
 
@@ -221,7 +221,7 @@ namespace MapEditor
             {
                 // LayerList raises LayerDeleted before removing, so Count here still includes the
                 // layer being deleted.
-                _layerList.Items.RemoveAt(_layerList.ToItemIndex(e.LayerIndex));
+                _changeItems(() => _layerList.Items.RemoveAt(_layerList.ToItemIndex(e.LayerIndex)));
                 if (_layerList.SelectedLayerIndex >= layers.Count)
                 {
                     _layerList.SelectedLayerIndex = layers.Count - 1;
@@ -237,6 +237,23 @@ namespace MapEditor
         /// Inserting each layer at 0 reverses the order, so the last layer ends up at the top of
         /// the list. With an empty map the selection is not set here.
         /// </summary>
+        /// <summary>
+        /// Mono's ListBox moves its selection while a row is still being inserted or removed, and
+        /// the selection binding carries that half-done index into the map state; so the selected
+        /// layer is put back in both once the rows have changed.
+        /// </summary>
+        private void _changeItems(Action change)
+        {
+            int selectedLayerIndex = _activeMapState.SelectedLayerIndex;
+            change();
+            _activeMapState.SelectedLayerIndex = selectedLayerIndex;
+            _layerList.SelectedLayerIndex = selectedLayerIndex;
+        }
+
+        #endregion
+
+        #region Methods
+
         private void _enumerateLayers()
         {
             _layerList.Items.Clear();

@@ -17,11 +17,14 @@ namespace MapEditor.Actions
         /// an empty string.
         /// </summary>
         private string _oldName = string.Empty;
+        private bool _newVisible;
+        private bool _oldVisible;
 
-        public LayerPropertiesAction(int layerIndex, string name)
+        public LayerPropertiesAction(int layerIndex, string name, bool visible)
         {
             _layerIndex = layerIndex;
             _newName = name;
+            _newVisible = visible;
         }
 
         #region IAction Members
@@ -33,6 +36,9 @@ namespace MapEditor.Actions
             // Capture the old name and write the new one
             _oldName = mapState.Map.Layers[_layerIndex].Name;
             mapState.Map.Layers[_layerIndex].Name = _newName;
+            _oldVisible = mapState.Map.Layers[_layerIndex].Visible;
+            mapState.Map.Layers[_layerIndex].Visible = _newVisible;
+            mapState.Invalidate(_layerIndex, 0, 0, 0, 0);
         }
 
         public void Revert(IEditContext context)
@@ -40,6 +46,8 @@ namespace MapEditor.Actions
             MapState mapState = context.GetEditState<MapState>("MapState");
 
             mapState.Map.Layers[_layerIndex].Name = _oldName;
+            mapState.Map.Layers[_layerIndex].Visible = _oldVisible;
+            mapState.Invalidate(_layerIndex, 0, 0, 0, 0);
         }
 
         #endregion

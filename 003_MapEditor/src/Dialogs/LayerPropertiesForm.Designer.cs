@@ -22,6 +22,7 @@ namespace MapEditor.Dialogs
             this._cancelButton = new System.Windows.Forms.Button();
             this._nameLabel = new System.Windows.Forms.Label();
             this._nameTextBox = new System.Windows.Forms.TextBox();
+            this._visibleCheckBox = new System.Windows.Forms.CheckBox();
             this._basicDetailsGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -29,6 +30,7 @@ namespace MapEditor.Dialogs
             // 
             this._basicDetailsGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
+            this._basicDetailsGroupBox.Controls.Add(this._visibleCheckBox);
             this._basicDetailsGroupBox.Controls.Add(this._nameTextBox);
             this._basicDetailsGroupBox.Controls.Add(this._nameLabel);
             this._basicDetailsGroupBox.Location = new System.Drawing.Point(12, 12);
@@ -78,6 +80,17 @@ namespace MapEditor.Dialogs
             this._nameTextBox.Size = new System.Drawing.Size(199, 20);
             this._nameTextBox.TabIndex = 1;
             // 
+            // _visibleCheckBox
+            // 
+            this._visibleCheckBox.AutoSize = true;
+            this._visibleCheckBox.CheckAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this._visibleCheckBox.Location = new System.Drawing.Point(6, 49);
+            this._visibleCheckBox.Name = "_visibleCheckBox";
+            this._visibleCheckBox.Size = new System.Drawing.Size(56, 17);
+            this._visibleCheckBox.TabIndex = 2;
+            this._visibleCheckBox.Text = "Visible";
+            this._visibleCheckBox.UseVisualStyleBackColor = true;
+            // 
             // LayerPropertiesForm
             // 
             this.AcceptButton = this._okButton;
@@ -107,5 +120,6 @@ namespace MapEditor.Dialogs
         private System.Windows.Forms.Button _cancelButton;
         private System.Windows.Forms.TextBox _nameTextBox;
         private System.Windows.Forms.Label _nameLabel;
+        private System.Windows.Forms.CheckBox _visibleCheckBox;
     }
 }

@@ -43,7 +43,7 @@ namespace MapEditor.Dialogs
         /// </summary>
         public IAction GetCommitAction()
         {
-            return new LayerPropertiesAction(_layerIndex, _nameTextBox.Text);
+            return new LayerPropertiesAction(_layerIndex, _nameTextBox.Text, _visibleCheckBox.Checked);
         }
 
         #endregion
@@ -75,6 +75,7 @@ namespace MapEditor.Dialogs
             if (_layer != null)
             {
                 _nameTextBox.Text = _layer.Name;
+                _visibleCheckBox.Checked = _layer.Visible;
             }
         }
 

@@ -21,9 +21,10 @@ namespace MapEditor.Actions.Transforms
         public void Apply(IEditContext context)
         {
             MapState mapState = context.GetEditState<MapState>("MapState");
-            LayerTransforms.FlipLayerHorizontal(mapState.Map.Layers[_layerIndex]);
-            // Only this layer's view is invalidated, not the whole map.
-            mapState.Invalidate(_layerIndex, 0, 0, 0, 0);
+            Layer layer = mapState.Map.Layers[_layerIndex];
+            LayerTransforms.FlipLayerHorizontal(layer);
+            // Only this layer's view is invalidated, not the whole map, but all of the layer.
+            mapState.Invalidate(_layerIndex, 0, 0, layer.Tiles.Width, layer.Tiles.Height);
         }
 
         public void Revert(IEditContext context)

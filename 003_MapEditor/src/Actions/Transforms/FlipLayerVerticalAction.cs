@@ -10,10 +10,11 @@ namespace MapEditor.Actions.Transforms {
             EditStates.MapState mapState = context.GetEditState<EditStates.MapState>("MapState");
 
             // Any out-of-range index is not checked here and is left to the Layers collection.
-            LayerTransforms.FlipLayerVertical(mapState.Map.Layers[_layerIndex]);
+            Document.Layer layer = mapState.Map.Layers[_layerIndex];
+            LayerTransforms.FlipLayerVertical(layer);
 
-            // The zeros are passed for the area argument.
-            mapState.Invalidate(_layerIndex, 0, 0, 0, 0);
+            // The whole layer is invalidated, since every row may have moved.
+            mapState.Invalidate(_layerIndex, 0, 0, layer.Tiles.Width, layer.Tiles.Height);
         }
 
         /// <summary>
