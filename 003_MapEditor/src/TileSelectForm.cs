@@ -494,7 +494,9 @@ namespace MapEditor
 
 		private void _fillModeComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if( _selectedGlobalTilesetId != EmptyTilesetId )
+			// Only while the tileset the selection was made in is the one shown, since the ids are
+			// rebuilt from the image shown.
+			if( _selectedGlobalTilesetId != EmptyTilesetId && _selectedGlobalTilesetId == _tilesetId )
 			{
 				// Rebuilds the current selection in the new fill mode from the pixel rectangle
 				// saved in _selectionArea.

@@ -57,9 +57,9 @@ namespace MapEditor.Filters
                 }
             }
 
-            // A fresh full-size block holds only the masked tiles, so the action is committed at
-            // origin 0, 0.
-            TileBlock tiles = new TileBlock(selectedLayer.Width, selectedLayer.Height);
+            // The patch starts from the layer's own tiles, so only the masked cells change; it
+            // covers the whole layer and is committed at origin 0, 0.
+            TileBlock tiles = selectedLayer.Clone();
             paletteState.ForegroundTileSelection.FillArea(tiles, 0, 0, selectedLayer.Width, selectedLayer.Height, mask);
             PlaceTilesAction action = new PlaceTilesAction("Random Noise", mapState.SelectedLayerIndex, tiles, 0, 0);
             migrator.CommitAction(action);
