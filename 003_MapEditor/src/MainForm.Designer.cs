@@ -176,6 +176,7 @@ namespace MapEditor
 			this._editCutButton.Name = "_editCutButton";
 			this._editCutButton.Size = new System.Drawing.Size(23, 22);
 			this._editCutButton.Text = "Cut";
+			this._editCutButton.Click += new System.EventHandler(this._editCut_Click);
 			// 
 			// _editCopyButton
 			// 
@@ -204,12 +205,14 @@ namespace MapEditor
 			this._editPasteIntoSelectedLayerButtonItem.Name = "_editPasteIntoSelectedLayerButtonItem";
 			this._editPasteIntoSelectedLayerButtonItem.Size = new System.Drawing.Size(179, 22);
 			this._editPasteIntoSelectedLayerButtonItem.Text = "Into &Selected Layer";
+			this._editPasteIntoSelectedLayerButtonItem.Click += new System.EventHandler(this._editPasteIntoSelectedLayer_Click);
 			// 
 			// _editPasteIntoNewLayerButtonItem
 			// 
 			this._editPasteIntoNewLayerButtonItem.Name = "_editPasteIntoNewLayerButtonItem";
 			this._editPasteIntoNewLayerButtonItem.Size = new System.Drawing.Size(179, 22);
 			this._editPasteIntoNewLayerButtonItem.Text = "Into &New Layer";
+			this._editPasteIntoNewLayerButtonItem.Click += new System.EventHandler(this._editPasteIntoNewLayer_Click);
 			// 
 			// _mainToolStripSeparator2
 			// 
@@ -500,6 +503,7 @@ namespace MapEditor
 			this._editCutMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X)));
 			this._editCutMenuItem.Size = new System.Drawing.Size(149, 22);
 			this._editCutMenuItem.Text = "Cu&t";
+			this._editCutMenuItem.Click += new System.EventHandler(this._editCut_Click);
 			// 
 			// _editCopyMenuItem
 			// 
@@ -524,6 +528,7 @@ namespace MapEditor
 			this._editPasteIntoSelectedLayerMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V)));
 			this._editPasteIntoSelectedLayerMenuItem.Size = new System.Drawing.Size(227, 22);
 			this._editPasteIntoSelectedLayerMenuItem.Text = "Into &Selected Layer";
+			this._editPasteIntoSelectedLayerMenuItem.Click += new System.EventHandler(this._editPasteIntoSelectedLayer_Click);
 			// 
 			// _editPasteIntoNewLayerMenuItem
 			// 

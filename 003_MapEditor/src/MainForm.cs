@@ -7,11 +7,14 @@ using MapEditor.Document;
 using MapEditor.DocumentFile;
 using MapEditor.Dialogs;
 using MapEditor.DocumentView;
+using MapEditor.Actions;
 using MapEditor.Actions.Transforms;
 using MapEditor.Preview;
+using MapEditor.Tools;
 
 using GFX;
 using System.IO;
+using Tile = MapEditor.Document.Tile;
 
 namespace MapEditor
 {
@@ -604,14 +607,129 @@ namespace MapEditor
 			fnState.Filename = filename;
 		}
 
+		// The clipboard format that a ClipboardObject's stream is put under.
+		private const string ClipboardFormat = "MapEditor.ClipboardObject";
+
+		/// <summary>
+		/// Puts the selected layer's tiles under the selection on the clipboard, cut to the
+		/// selection's bounds with the cells outside it empty.
+		/// </summary>
+		/// <returns>The selection at the layer's tile size, or null when nothing was copied.</returns>
+		private TileBlock _copySelection(out Rectangle bounds)
+		{
+			bounds = Rectangle.Empty;
+			if (!Editing)
+				return null;
+
+			MapState mapState = _editContext.GetEditState<MapState>("MapState");
+			SelectionState selectionState = _editContext.GetEditState<SelectionState>("SelectionState");
+			if (!mapState.IsSelectedLayerValid())
+				return null;
+
+			Layer layer = mapState.Map.Layers[mapState.SelectedLayerIndex];
+			TileBlock selection = selectionState.GetSelectionForTileSize(layer.TileWidth, layer.TileHeight);
+			if (selection == null)
+				return null;
+
+			// The bounds of the selected cells that lie on the layer.
+			for (int y = 0; y < Math.Min(selection.Height, layer.Tiles.Height); y++)
+			{
+				for (int x = 0; x < Math.Min(selection.Width, layer.Tiles.Width); x++)
+				{
+					if (selection[x, y] != Tile.Empty)
+						bounds = bounds.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(bounds, new Rectangle(x, y, 1, 1));
+				}
+			}
+			if (bounds.IsEmpty)
+				return null;
+
+			TileBlock tiles = new TileBlock(bounds.Width, bounds.Height);
+			for (int y = bounds.Top; y < bounds.Bottom; y++)
+			{
+				for (int x = bounds.Left; x < bounds.Right; x++)
+				{
+					if (selection[x, y] != Tile.Empty)
+						tiles[x - bounds.Left, y - bounds.Top] = layer.Tiles[x, y];
+				}
+			}
+
+			Clipboard.SetData(ClipboardFormat, new ClipboardObject(tiles, layer.TileWidth, layer.TileHeight).GetMemoryStream());
+			return selection;
+		}
+
 		private void _editCopy_Click(object sender, EventArgs e)
 		{
-			
+			Rectangle bounds;
+			_copySelection(out bounds);
+		}
+
+		private void _editCut_Click(object sender, EventArgs e)
+		{
+			Rectangle bounds;
+			TileBlock selection = _copySelection(out bounds);
+			if (null == selection)
+				return;
+
+			// The copied tiles are emptied in the layer, as one action.
+			int layerIndex = _getSelectedLayerIndex();
+			MapState mapState = _editContext.GetEditState<MapState>("MapState");
+			TileBlock patch = mapState.Map.Layers[layerIndex].Tiles.Clone(bounds.Left, bounds.Top, bounds.Width, bounds.Height);
+			for (int y = bounds.Top; y < bounds.Bottom; y++)
+			{
+				for (int x = bounds.Left; x < bounds.Right; x++)
+				{
+					if (selection[x, y] != Tile.Empty)
+						patch[x - bounds.Left, y - bounds.Top] = Tile.Empty;
+				}
+			}
+			_addAction(new PlaceTilesAction("Cut", layerIndex, patch, bounds.Left, bounds.Top));
+		}
+
+		/// <summary>
+		/// Reads back what Copy or Cut put on the clipboard, or null when there is nothing.
+		/// </summary>
+		private ClipboardObject _getClipboard()
+		{
+			if (!Editing)
+				return null;
+
+			MemoryStream stream = Clipboard.GetData(ClipboardFormat) as MemoryStream;
+			if (null == stream)
+				return null;
+
+			// Within one process Mono hands back the same stream each time, so it is rewound.
+			stream.Position = 0;
+			return new ClipboardObject(stream);
+		}
+
+		/// <summary>
+		/// Lends the viewport to a paste tool until it has placed the tiles.
+		/// </summary>
+		private void _paste(ClipboardObject clipboard)
+		{
+			PasteClipboardTool pasteTool = new PasteClipboardTool(clipboard);
+			pasteTool.PasteComplete += (object o, EventArgs ev) => _toolsToolStrip.UnsuspendTool();
+			_toolsToolStrip.SuspendToolFor(pasteTool);
+		}
+
+		private void _editPasteIntoSelectedLayer_Click(object sender, EventArgs e)
+		{
+			ClipboardObject clipboard = _getClipboard();
+			if (null != clipboard)
+				_paste(clipboard);
 		}
 
 		private void _editPasteIntoNewLayer_Click(object sender, EventArgs e)
 		{
-			
+			ClipboardObject clipboard = _getClipboard();
+			if (null != clipboard)
+			{
+				// A layer of the clipboard's tile size is added and selected, then pasted into.
+				_addAction(new AddLayerAction("Pasted Layer", clipboard.TileWidth, clipboard.TileHeight));
+				MapState mapState = _editContext.GetEditState<MapState>("MapState");
+				mapState.SelectedLayerIndex = mapState.Map.Layers.Count - 1;
+				_paste(clipboard);
+			}
 		}
 
 		private void _viewportControl_ViewportInvalidated(object sender, ViewportInvalidatedEventArgs e)
