@@ -134,6 +134,7 @@ namespace MapEditor
 				MapState priorMapState = _editContext.GetEditState<MapState>("MapState");
 				priorMapState.MapInvalidated -= _map_Invalidated;
 				priorMapState.SelectedLayerIndexChanged -= _map_SelectedLayerIndexChanged;
+				priorMapState.MapChanged -= _map_Changed;
 
 				SelectionState selectionState = _editContext.GetEditState<SelectionState>("SelectionState");
 				selectionState.SelectionChanged -= _editState_SelectionChanged;
@@ -213,6 +214,7 @@ namespace MapEditor
 			
 			// Attach the map view to the active map view state
 			mapState.SelectedLayerIndexChanged += _map_SelectedLayerIndexChanged;
+			mapState.MapChanged += _map_Changed;
 			// SelectedLayerIndex was set to 0 before this handler was attached, so call it once by
 			// hand to fill the status label and draw the first frame.
 			_map_SelectedLayerIndexChanged(mapState, EventArgs.Empty);
@@ -287,6 +289,23 @@ namespace MapEditor
 			}
 			
 			_redraw();
+		}
+
+		/// <summary>
+		/// Follows a change of the map's size: the scroll range, the status bar and the preview.
+		/// </summary>
+		private void _map_Changed(object sender, EventArgs e)
+		{
+			MapState mapState = (MapState)sender;
+			ViewportState viewportState = _editContext.GetEditState<ViewportState>("ViewportState");
+			viewportState.MaxScrollX = mapState.Map.Width;
+			viewportState.MaxScrollY = mapState.Map.Height;
+
+			// The preview sizes itself and its layer images when it is given a map state.
+			_previewControl.ActiveMapState = null;
+			_previewControl.ActiveMapState = mapState;
+
+			_map_SelectedLayerIndexChanged(mapState, EventArgs.Empty);
 		}
 
 		private void _map_Invalidated(object sender, MapInvalidatedEventArgs e)
@@ -776,7 +795,8 @@ namespace MapEditor
 				// Create a resize options dialog for resizing the map canvas
 				using (ResizeMapCanvasForm resizeForm = new ResizeMapCanvasForm(mapState.Map.Width, mapState.Map.Height))
 				{
-					resizeForm.ShowDialog();
+					if (DialogResult.OK == resizeForm.ShowDialog())
+						_addAction(new ResizeMapCanvasAction(resizeForm.SelectedWidth, resizeForm.SelectedHeight, resizeForm.SelectedAnchor));
 				}
 			}
 		}

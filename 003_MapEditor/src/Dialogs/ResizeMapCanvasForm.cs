@@ -171,6 +171,25 @@ namespace MapEditor.Dialogs
         /// With this constructor the original size stays 0, so the labels show "0 px" and the size
         /// control is set to 0 by 0.
         /// </summary>
+        /// <summary>
+        /// The chosen width and height in pixels, and the side the old tiles keep to (None for the
+        /// centre).
+        /// </summary>
+        public int SelectedWidth
+        {
+            get { return _mapSizeControl.SelectedWidth; }
+        }
+
+        public int SelectedHeight
+        {
+            get { return _mapSizeControl.SelectedHeight; }
+        }
+
+        public AnchorStyles SelectedAnchor
+        {
+            get { return anchorControl1.SelectedAnchor; }
+        }
+
         public ResizeMapCanvasForm()
         {
             InitializeComponent();

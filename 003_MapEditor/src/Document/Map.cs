@@ -75,6 +75,15 @@ namespace MapEditor.Document
 			return new Layer(name, tb, tileWidth, tileHeight);
 		}
 		
+		///<summary>
+		///Gives the map a new size in pixels; the layers' tile blocks are left as they are.
+		///</summary>
+		public void Resize(int width, int height)
+		{
+			_width = width;
+			_height = height;
+		}
+		
 		public bool IsValidLayerIndex(int index)
 		{
 			return index >= 0 && index < Layers.Count;
