@@ -234,10 +234,6 @@ namespace MapEditor
         #region Methods
 
         /// <summary>
-        /// Inserting each layer at 0 reverses the order, so the last layer ends up at the top of
-        /// the list. With an empty map the selection is not set here.
-        /// </summary>
-        /// <summary>
         /// Mono's ListBox moves its selection while a row is still being inserted or removed, and
         /// the selection binding carries that half-done index into the map state; so the selected
         /// layer is put back in both once the rows have changed.
@@ -254,6 +250,10 @@ namespace MapEditor
 
         #region Methods
 
+        /// <summary>
+        /// Inserting each layer at 0 reverses the order, so the last layer ends up at the top of
+        /// the list. With an empty map the selection is not set here.
+        /// </summary>
         private void _enumerateLayers()
         {
             _layerList.Items.Clear();

@@ -168,10 +168,6 @@ namespace MapEditor.Dialogs
         }
 
         /// <summary>
-        /// With this constructor the original size stays 0, so the labels show "0 px" and the size
-        /// control is set to 0 by 0.
-        /// </summary>
-        /// <summary>
         /// The chosen width and height in pixels, and the side the old tiles keep to (None for the
         /// centre).
         /// </summary>
@@ -190,6 +186,10 @@ namespace MapEditor.Dialogs
             get { return anchorControl1.SelectedAnchor; }
         }
 
+        /// <summary>
+        /// With this constructor the original size stays 0, so the labels show "0 px" and the size
+        /// control is set to 0 by 0.
+        /// </summary>
         public ResizeMapCanvasForm()
         {
             InitializeComponent();
