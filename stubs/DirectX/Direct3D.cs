@@ -236,12 +236,11 @@ namespace Microsoft.DirectX.Direct3D
     public class Texture : IDisposable
     {
         public string Filename;
-        public bool Disposed;
         internal SurfaceDescription Description;
 
         public Surface GetSurfaceLevel(int level) { return new Surface { Description = Description }; }
 
-        public void Dispose() { Disposed = true; }
+        public void Dispose() { }
     }
 
     public static class TextureLoader
