@@ -271,7 +271,7 @@ namespace MapEditor
 			MapState ms = _editContext.GetEditState<MapState>("MapState");
 			
 			// Do we have a valid layer selected?
-			if (ms.SelectedLayerIndex != -1)
+			if (ms.IsSelectedLayerValid())
 			{
 				_mapStatusLabel.Text =
 				string.Format("Map size: {0}x{1} px, selected layer size: {2}x{3} tiles",
@@ -420,7 +420,7 @@ namespace MapEditor
 				
 				Point vcpoint = vs.MapWindowCoordToMapCoord(e.X, e.Y);
 				
-				if (ms.SelectedLayerIndex != -1)
+				if (ms.IsSelectedLayerValid())
 				{
 					Layer l = ms.Map.Layers[ms.SelectedLayerIndex];
 					// Integer division turns pixels into tiles, e.g. px 70 with 32 px tiles is

@@ -68,6 +68,26 @@ namespace MapEditor.Tests
         }
 
         [Fact]
+        public void DeletingTheOnlyLayerLeavesTheEditorRunningAndUndoBringsItBack()
+        {
+            using (Editor editor = new Editor(Editor.NewMap(1024, 1024)))
+            {
+                editor.Map.Layers[0].Tiles[1, 1] = editor.DefaultTile(3);
+                ToolStripStatusLabel cursor = editor.Field<ToolStripStatusLabel>("_cursorStatusLabel");
+
+                Editor.AnswerMessageBox(text => DialogResult.Yes);
+                Pane(editor).DeleteSelectedLayer();
+                editor.Call("_viewportControl_MouseMove", editor.Form, new MouseEventArgs(MouseButtons.None, 0, 10, 10, 0));
+                Assert.DoesNotContain("tile", cursor.Text);
+
+                editor.Undo();
+                editor.Call("_viewportControl_MouseMove", editor.Form, new MouseEventArgs(MouseButtons.None, 0, 10, 10, 0));
+                Assert.Contains(", tile ", cursor.Text);
+                Assert.Equal(editor.DefaultTile(3), editor.Map.Layers[0].Tiles[1, 1]);
+            }
+        }
+
+        [Fact]
         public void PropertiesRenameAndHideALayerAsOneAction()
         {
             using (Editor editor = new Editor(Editor.NewMap(1024, 1024)))
