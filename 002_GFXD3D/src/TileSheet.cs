@@ -99,10 +99,11 @@ namespace GFX.D3D
 
 				CustomVertex.PositionTextured[] vertices = new CustomVertex.PositionTextured[numVertices];
 				// Indices are 16-bit, so a sheet of more than 16384 tiles wraps the vertex
-				// numbers.
+				// numbers; the position in the index array is an int.
 				ushort[] indices = new ushort[numIndices];
 
-				ushort vertex = 0, index = 0;
+				ushort vertex = 0;
+				int index = 0;
 
 				float twidth = Tileset.TileWidth;
 				float theight = Tileset.TileHeight;

@@ -122,6 +122,19 @@ namespace MapEditor.Tests
         }
 
         [Fact]
+        public void ASheetOfMoreThan10922TilesGivesItsLastTileBothTriangles()
+        {
+            ITileSheet sheet = _device.TileSheetFactory.ConstructTileSheet(110, 100, Tileset, 32, 32);
+            sheet.Update();
+            sheet.Draw(0, 0, 0);
+
+            // Tile 10,999's vertices start at 43,996; its six indices end the 66,000.
+            ushort[] indices = (ushort[])_direct3D.Indices.Data;
+            Assert.Equal(new ushort[] { 43996, 43997, 43998, 43996, 43998, 43999 }, indices.Skip(65994));
+            Assert.Equal(new ushort[] { 0, 1, 2, 0, 2, 3 }, indices.Take(6));
+        }
+
+        [Fact]
         public void TextIsDrawnAtAPointOrAlignedInAnArea()
         {
             using (IFont font = _device.FontFactory.ConstructFont("DejaVu Sans", 12, true))
