@@ -61,6 +61,25 @@ namespace MapEditor.Tests
         }
 
         [Fact]
+        public void UntickingSquareLetsFileNewMakeAMapOfAnyHeight()
+        {
+            using (Editor editor = new Editor(null))
+            {
+                Editor.Answer<NewMapForm>(form =>
+                {
+                    MapSizeControl size = Editor.Get<MapSizeControl>(form, "_mapSizeControl");
+                    Editor.Get<CheckBox>(size, "_squareCheckBox").Checked = false;
+                    Editor.Get<TrackBar>(size, "_heightTrackBar").Value = 2048;
+                    Editor.Get<TrackBar>(size, "_widthTrackBar").Value = 1536;
+                    return DialogResult.OK;
+                });
+                editor.Click("_fileNewMenuItem");
+
+                Assert.Equal(new[] { 1536, 2048 }, new[] { editor.Map.Width, editor.Map.Height });
+            }
+        }
+
+        [Fact]
         public void ViewMenuShowsRendererInformationAndTogglesTheGrid()
         {
             using (Editor editor = new Editor(Editor.NewMap(1024, 1024)))

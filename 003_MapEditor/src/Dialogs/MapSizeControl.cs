@@ -227,6 +227,12 @@ namespace MapEditor.Dialogs
 			}
 			else
 			{
+				// Mono keeps a removed binding live, so it is stilled before it is removed.
+				foreach (Binding b in _heightTrackBar.DataBindings)
+				{
+					b.ControlUpdateMode = ControlUpdateMode.Never;
+					b.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+				}
 				_heightTrackBar.DataBindings.Clear();
 			}
 			
