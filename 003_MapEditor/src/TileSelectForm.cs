@@ -418,10 +418,10 @@ namespace MapEditor
 
 			if( tileRect.Size == new Size(1,1) )
 			{
-				// For a single tile the id comes from the release point, not the clamped
-				// rectangle, so a release outside the image can still give an id past its edge.
-				int tileY		= e.Y / tileset.TileHeight;
-				int tileX		= e.X / tileset.TileWidth;
+				// For a single tile the id comes from the clamped rectangle, the tile the outline
+				// shows, so a release outside the image gives no id past its edge.
+				int tileY		= tileRect.Top;
+				int tileX		= tileRect.Left;
 				// Cast to ushort: ids wrap if a tileset holds more than 65535 tiles.
 				ushort tileId	= (ushort)(tileY * numTilesX + tileX);
 

@@ -89,6 +89,10 @@ namespace MapEditor.Tests
                 Assert.NotEqual(TilesetTable.InvalidTilesetId, local);
                 Assert.Equal(new Tile(local, 10), ((SingleTileSelection)editor.State<PaletteState>().ForegroundTileSelection).SelectedTile);
 
+                // A press on the last tile released below and right of the image picks the outlined tile.
+                PickTiles(picker, 7, 3, 8, 4);
+                Assert.Equal(new Tile(local, 31), ((SingleTileSelection)editor.State<PaletteState>().ForegroundTileSelection).SelectedTile);
+
                 PickTiles(picker, 0, 0, 2, 1);
                 BlockTileSelection block = (BlockTileSelection)editor.State<PaletteState>().ForegroundTileSelection;
                 Assert.Equal(new[] { new Tile(local, 0), new Tile(local, 2), new Tile(local, 10) }, new[] { block.Tiles[0, 0], block.Tiles[2, 0], block.Tiles[2, 1] });
