@@ -198,6 +198,10 @@ namespace MapEditor
 			
 			_viewportControl.ActiveViewportState = viewportState;
 			
+			// A paste still pending in the last map ends first, so the tool buttons come back.
+			while (_toolsToolStrip.HasSuspendedTools)
+				_toolsToolStrip.UnsuspendTool();
+
 			// We're editing a map, so we should activate the tools
 			_toolsToolStrip.ActiveEditState = _editContext;
 			_toolsToolStrip.SelectTool("Pencil");
@@ -668,7 +672,13 @@ namespace MapEditor
 				for (int x = bounds.Left; x < bounds.Right; x++)
 				{
 					if (selection[x, y] != Tile.Empty)
-						tiles[x - bounds.Left, y - bounds.Top] = layer.Tiles[x, y];
+					{
+						// The clipboard names tilesets by their global ids, so another map can take them.
+						Tile tile = layer.Tiles[x, y];
+						if (tile != Tile.Empty)
+							tile.TilesetId = _availableGlobalTilesets.GetGlobalIdFromLocalId(tile.TilesetId);
+						tiles[x - bounds.Left, y - bounds.Top] = tile;
+					}
 				}
 			}
 
@@ -718,7 +728,19 @@ namespace MapEditor
 
 			// Within one process Mono hands back the same stream each time, so it is rewound.
 			stream.Position = 0;
-			return new ClipboardObject(stream);
+			ClipboardObject clipboard = new ClipboardObject(stream);
+
+			// The global tileset ids become this map's own, adding a tileset it doesn't have yet.
+			for (int y = 0; y < clipboard.Tiles.Height; y++)
+			{
+				for (int x = 0; x < clipboard.Tiles.Width; x++)
+				{
+					Tile tile = clipboard.Tiles[x, y];
+					if (tile != Tile.Empty)
+						clipboard.Tiles[x, y] = new Tile(_availableGlobalTilesets.GetLocalIdFromGlobalId(tile.TilesetId), tile.TileId);
+				}
+			}
+			return clipboard;
 		}
 
 		/// <summary>

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using MapEditor.Document;
 using MapEditor.EditStates;
@@ -89,6 +90,44 @@ namespace MapEditor.Tests
                 editor.Undo();
                 editor.Undo();
                 Assert.Single(editor.Map.Layers);
+            }
+        }
+
+        [Fact]
+        public void APasteIntoAnotherMapPutsDownTheSameTilesetsTiles()
+        {
+            Tile[] block;
+            using (Editor editor = WithSelection(out block))
+            {
+                editor.Click("_editCopyMenuItem");
+
+                // The next map lists Fringe first, so its own id for Default differs.
+                TilesetTable global = editor.Field<GlobalTilesetTable>("_availableGlobalTilesets").GlobalTilesets;
+                Map next = Editor.NewMap(1024, 1024);
+                next.Tilesets.AddTileset(global[global["Fringe"]]);
+                editor.Call("_setupEditState", next);
+
+                editor.Click("_editPasteIntoSelectedLayerMenuItem");
+                editor.Drag(MouseButtons.Left, C(10), C(10));
+                ushort local = next.Tilesets["Default"];
+                Assert.Equal(new[] { new Tile(local, 1), new Tile(local, 6) }, new[] { next.Layers[0].Tiles[9, 9], next.Layers[0].Tiles[11, 10] });
+            }
+        }
+
+        [Fact]
+        public void SettingUpAMapEndsAPendingPaste()
+        {
+            Tile[] block;
+            using (Editor editor = WithSelection(out block))
+            {
+                editor.Click("_editCopyMenuItem");
+                editor.Click("_editPasteIntoSelectedLayerMenuItem");
+                editor.Call("_setupEditState", Editor.NewMap(1024, 1024));
+
+                ToolsToolStrip tools = editor.Field<ToolsToolStrip>("_toolsToolStrip");
+                Assert.All(tools.Items.Cast<ToolStripItem>(), button => Assert.True(button.Enabled));
+                editor.SelectTool("Fill");
+                Assert.IsType<FillTool>(tools.SelectedTool);
             }
         }
     }
