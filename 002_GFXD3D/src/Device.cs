@@ -111,9 +111,9 @@ namespace GFX.D3D
 		/// <returns>True if the scene is ready to be rendered; false otherwise.</returns>
 		public bool StartRender()
 		{
-			// Device is null when initialisation failed, so every frame is skipped instead of
-			// throwing.
-			if (_Utility.Device == null)
+			// The utility is null when initialisation failed or the device was disposed, so every
+			// frame is skipped instead of throwing.
+			if (_Utility == null || _Utility.Device == null)
 				return false;
 
 			// bail if the control is invisible
@@ -124,8 +124,9 @@ namespace GFX.D3D
 				return false;
 
 			// Runs before BeginScene so a lost device can be reset before any drawing is
-			// attempted.
-			_checkStatus();
+			// attempted; while the device stays lost the frame is skipped.
+			if (!_checkStatus())
+				return false;
 
 			try
 			{
@@ -160,12 +161,12 @@ namespace GFX.D3D
 				MessageBox.Show(output, directxe.Message, "DirectX Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
-			// Returns true even after a DirectX exception was shown, so the caller still draws
-			// this frame.
-			return true;
+			// A frame whose BeginScene threw is skipped; one that was begun is still drawn and
+			// ended by EndRender.
+			return _inRender;
 		}
 
-		private void _checkStatus()
+		private bool _checkStatus()
 		{
 			// check status of device
 			try
@@ -175,7 +176,8 @@ namespace GFX.D3D
 			}
 			catch (Microsoft.DirectX.Direct3D.DeviceLostException)
 			{
-				// do nothing
+				// the device can't be reset yet
+				return false;
 			}
 			catch (Microsoft.DirectX.Direct3D.DeviceNotResetException)
 			{
@@ -183,6 +185,7 @@ namespace GFX.D3D
 				// states that a reset clears.
 				_Utility.Device.Reset(new Microsoft.DirectX.Direct3D.PresentParameters[] { _presentParameters });
 			}
+			return true;
 		}
 
 		/// <summary>
@@ -190,7 +193,7 @@ namespace GFX.D3D
 		/// </summary>
 		public void EndRender()
 		{
-			if (_Utility.Device != null)
+			if (_Utility != null && _Utility.Device != null)
 			{
 				Control output = _Utility.Device.CreationParameters.FocusWindow;
 				if (_inRender)
@@ -201,10 +204,14 @@ namespace GFX.D3D
 						// this frame are never drawn.
 						_SpriteCache.Flush();
 						_Utility.Device.EndScene();
-						_Utility.Device.Present();
-						// If Present throws, the flag stays true and the next EndRender tries to
-						// end the scene again.
+						// Cleared once the scene has ended, so a failed Present leaves no scene
+						// for the next EndRender to end again.
 						_inRender = false;
+						_Utility.Device.Present();
+					}
+					catch (Microsoft.DirectX.Direct3D.DeviceLostException)
+					{
+						// the next StartRender skips frames until the device can be reset
 					}
 					catch (Microsoft.DirectX.DirectXException directxe)
 					{
@@ -229,8 +236,8 @@ namespace GFX.D3D
 		/// </summary>
 		~Device()
 		{
-			// Runs on the finalizer thread and disposes the device from there.
-			Dispose(true);
+			// Runs on the finalizer thread, so other managed objects are not touched.
+			Dispose(false);
 		}
 
 		/// <summary>
@@ -243,7 +250,7 @@ namespace GFX.D3D
 			{
 				// The guard covers only the native disposals; the references below are cleared on
 				// every call.
-				if (!_Disposed)
+				if (!_Disposed && _Utility != null)
 				{
 					if (_Utility.Device != null)
 						_Utility.Device.Dispose();

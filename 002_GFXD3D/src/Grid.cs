@@ -12,8 +12,8 @@ namespace GFX.D3D
 	class Grid : IGrid, IDisposable
 	{
 		/// <summary>
-		/// Caps vertices per draw; each grid line takes two, so horizontal plus vertical lines
-		/// together must stay under 250.
+		/// Vertices of the first buffer; each grid line takes two, and Draw makes a larger buffer
+		/// when a grid has more lines.
 		/// </summary>
 		const int NumGridVertices = 500;
 
@@ -51,6 +51,10 @@ namespace GFX.D3D
 		{
 			int nextVertex = 0;
 			int color = Color.Red.ToArgb();
+			// At most two lines more than whole cells in each direction, two vertices each.
+			int neededVertices = ((int)(height / cellHeight) + (int)(width / cellWidth) + 4) * 2;
+			if (neededVertices > _buffer.Length)
+				_buffer = new CustomVertex.PositionColored[neededVertices];
 			
 			// Runs one step past y + height so the closing edge gets a line; with height 64 and
 			// cellHeight 32 lines sit at y, y+32 and y+64.

@@ -93,7 +93,8 @@ namespace GFX.D3D
 				if (_Textures[textureId].RefCount <= 0)
 				{
 					_TextureFilenames.Remove(_Textures[textureId].Filename);
-					// The entry is removed from both maps but the texture is not disposed here.
+					// Disposed here, since the manager's own disposal no longer sees it.
+					_Textures[textureId].D3DTexture.Dispose();
 					_Textures.Remove(textureId);
 				}
 			}

@@ -3,7 +3,7 @@
 // transforms, buffer contents, bound textures and scissor rectangle it is handed, and records each
 // draw of the current scene in Draws, so what GFX.D3D computes can be read back. Clear fills the
 // window with the colour, textures take their size from the file, and text is measured with
-// System.Drawing.
+// System.Drawing. A test may set Lost to make the device lost; a texture notes that it was disposed.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -107,6 +107,8 @@ namespace Microsoft.DirectX.Direct3D
         /// <summary>The draws since the last BeginScene.</summary>
         public List<DrawCall> Draws = new List<DrawCall>();
         public bool InScene;
+        /// <summary>Set by a test to lose the device: TestCooperativeLevel and Present then throw.</summary>
+        public bool Lost;
 
         public event EventHandler DeviceReset, DeviceLost;
         public event CancelEventHandler DeviceResizing;
@@ -116,7 +118,7 @@ namespace Microsoft.DirectX.Direct3D
             CreationParameters.FocusWindow = renderWindow;
         }
 
-        public void TestCooperativeLevel() { }
+        public void TestCooperativeLevel() { if (Lost) throw new DeviceLostException(); }
 
         public void Reset(params PresentParameters[] presentationParameters)
         {
@@ -132,7 +134,7 @@ namespace Microsoft.DirectX.Direct3D
 
         public void EndScene() { InScene = false; }
 
-        public void Present() { }
+        public void Present() { if (Lost) throw new DeviceLostException(); }
 
         public void Clear(ClearFlags flags, Color color, float zdepth, int stencil)
         {
@@ -237,10 +239,11 @@ namespace Microsoft.DirectX.Direct3D
     {
         public string Filename;
         internal SurfaceDescription Description;
+        public bool Disposed;
 
         public Surface GetSurfaceLevel(int level) { return new Surface { Description = Description }; }
 
-        public void Dispose() { }
+        public void Dispose() { Disposed = true; }
     }
 
     public static class TextureLoader

@@ -55,6 +55,16 @@ namespace MapEditor.Tests
             Assert.Equal(new[] { -50f, -20f }, new[] { _direct3D.Transform.World.M41, _direct3D.Transform.World.M42 });
             _device.EndRender();
 
+            // A lost device skips frames; a Present that finds it lost still ends the frame.
+            _direct3D.Lost = true;
+            Assert.False(_device.StartRender());
+            _direct3D.Lost = false;
+            Assert.True(_device.StartRender());
+            _direct3D.Lost = true;
+            _device.EndRender();
+            Assert.False(_direct3D.InScene);
+            _direct3D.Lost = false;
+
             _window.Size = Size.Empty;
             Assert.False(_device.StartRender());
         }
@@ -92,6 +102,7 @@ namespace MapEditor.Tests
             ISprite third = _device.SpriteFactory.ConstructSprite(Tileset);
             second.Dispose();
             third.Dispose();
+            Assert.True(shared.Disposed);
             _device.StartRender();
             _device.SpriteFactory.ConstructSprite(Tileset).Draw(0, 0, 0, PointF.Empty, new SizeF(32, 32));
             _device.EndRender();
@@ -172,6 +183,10 @@ namespace MapEditor.Tests
                 // Rows at y 0 and 32, then columns at x 0, 32 and 64.
                 Assert.Equal(new[] { 0f, 32f, 0f, 32f, 64f }, Enumerable.Range(0, 5).Select(i => i < 2 ? ends[i * 2].Y : ends[i * 2].X));
                 Assert.Equal(new[] { 64f, 32f }, new[] { ends[1].X, ends[9].Y });
+
+                // A 4096 px grid of 32 px cells has 129 lines each way.
+                grid.Draw(0, 0, 0, 4096, 4096, 32, 32);
+                Assert.Equal(258, _direct3D.Draws[1].PrimitiveCount);
                 _device.EndRender();
             }
         }
