@@ -222,9 +222,9 @@ namespace MapEditor
                 // LayerList raises LayerDeleted before removing, so Count here still includes the
                 // layer being deleted.
                 _changeItems(() => _layerList.Items.RemoveAt(_layerList.ToItemIndex(e.LayerIndex)));
-                if (_layerList.SelectedLayerIndex >= layers.Count)
+                if (_layerList.SelectedLayerIndex >= layers.Count - 1)
                 {
-                    _layerList.SelectedLayerIndex = layers.Count - 1;
+                    _layerList.SelectedLayerIndex = layers.Count - 2;
                 }
             }
         }

@@ -122,7 +122,9 @@ namespace MapEditor
 		/// <param name="map">A Map object.</param>
 		private void _setupEditState(Map map)
 		{
-			// Create the map view
+			// Create the map view, releasing the previous map's
+			if (null != _mapView)
+				_mapView.Dispose();
 			_mapView = new MapView(map, _viewportControl.GFXDevice);
 
 			// Unregister prior event handlers
@@ -540,9 +542,9 @@ namespace MapEditor
 			if (DialogResult.OK == _openMapDialog.ShowDialog())
 			{
 				Map map = null;
-				// The extension match is case-sensitive. Any other extension, ".DAMP" included,
-				// leaves map null and ends in the exception below.
-				switch (Path.GetExtension(_openMapDialog.FileName))
+				// The extension is matched in any case. Any other extension leaves map null and
+				// ends in the exception below.
+				switch (Path.GetExtension(_openMapDialog.FileName).ToLowerInvariant())
 				{
 					case ".damp":
 						map = ChunkedMap.Load(_openMapDialog.FileName, _availableGlobalTilesets.GlobalTilesets);
@@ -613,7 +615,7 @@ namespace MapEditor
 			
 			// Only the two native formats can be written. A map opened from ".data" has to be
 			// saved under one of them.
-			switch (Path.GetExtension(filename))
+			switch (Path.GetExtension(filename).ToLowerInvariant())
 			{
 				case ".damp":
 					ChunkedMap.Save(mapState.Map, filename);

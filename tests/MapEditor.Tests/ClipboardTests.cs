@@ -112,6 +112,12 @@ namespace MapEditor.Tests
                 ushort local = next.Tilesets["Default"];
                 Assert.Equal(new[] { new Tile(local, 1), new Tile(local, 6) }, new[] { next.Layers[0].Tiles[9, 9], next.Layers[0].Tiles[11, 10] });
             }
+
+            // Tilesets that the global table lacks stay without a global id.
+            TilesetTableState tilesets = new TilesetTableState(new TilesetTable()) { LocalTilesets = new TilesetTable() };
+            tilesets.LocalTilesets.AddTileset(new Tileset("Grass", 32, 32));
+            tilesets.LocalTilesets.AddTileset(new Tileset("Lava", 32, 32));
+            Assert.Equal(TilesetTable.InvalidTilesetId, tilesets.GetGlobalIdFromLocalId(1));
         }
 
         [Fact]

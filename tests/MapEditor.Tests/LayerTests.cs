@@ -230,6 +230,9 @@ namespace MapEditor.Tests
                 editor.Drag(MouseButtons.Left, 16, 16);
                 Assert.NotEqual(Color.Magenta.ToArgb(), preview.GetLayerPreview(0).GetPixel(0, 0).ToArgb());
 
+                // The map is fitted to the preview again when its side panel is dragged narrower.
+                editor.Field<Panel>("_rightSidePanel").Width -= 60;
+                Application.DoEvents();
                 float scale = 1024f / System.Math.Min(preview.Width, preview.Height);
                 Invoke(preview, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 5, 0));
                 Assert.Equal(new Point((int)(10 * scale), (int)(5 * scale)), editor.State<ViewportState>().Scroll);

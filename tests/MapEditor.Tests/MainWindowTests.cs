@@ -57,6 +57,13 @@ namespace MapEditor.Tests
                 Assert.StartsWith("Map size: 1280x1280 px", editor.Field<ToolStripStatusLabel>("_mapStatusLabel").Text);
                 Assert.Equal("Pencil", editor.Field<ToolsToolStrip>("_toolsToolStrip").SelectedToolName);
                 Assert.IsType<PencilToolOptions>(editor.Field<GroupBox>("_toolOptionsGroupBox").Controls[0]);
+
+                // The next map's view replaces the first, which lets go of its tilesets and its map.
+                DocumentView.MapView first = editor.Field<DocumentView.MapView>("_mapView");
+                Document.Map firstMap = editor.Map;
+                editor.Call("_setupEditState", Editor.NewMap(1024, 1024));
+                Assert.Null(Editor.Get<object>(first, "_tilesets"));
+                firstMap.Tilesets.AddTileset(editor.Field<GlobalTilesetTable>("_availableGlobalTilesets").GlobalTilesets[0]);
             }
         }
 

@@ -34,6 +34,7 @@ namespace MapEditor.Tests
         [Theory]
         [InlineData("town.damp")]
         [InlineData("town.dampz")]
+        [InlineData("town.DAMP")]
         public void SaveAsThenOpenBringsTheMapBack(string name)
         {
             string filename = Path.Combine(_folder, name);

@@ -155,6 +155,10 @@ namespace MapEditor.Tests
 
                 editor.Undo();
                 Assert.Single(editor.Map.Layers);
+
+                // A tileset written out as XML reads back with its fringe tiles.
+                AutoFringeTiles saved = new Tileset(editor.Map.Tilesets[editor.Map.Tilesets["Default"]].SaveAsXml()).AutoFringeMap[0];
+                Assert.Equal(new object[] { "Fringe", (ushort)4, (ushort)11 }, new object[] { saved.TilesetName, saved.WestOuterTileId, saved.SouthEastInnerTileId });
             }
         }
 

@@ -198,6 +198,9 @@ namespace MapEditor.Dialogs
 				
 				_heightNumberLabel.DataBindings.Add(b2);
 				
+				// A binding added by a size set before the control loaded is dropped, so the call
+				// below leaves just one.
+				_heightTrackBar.DataBindings.Clear();
 				_squareCheckBox_CheckedChanged(_squareCheckBox, EventArgs.Empty);
 			}
 		}

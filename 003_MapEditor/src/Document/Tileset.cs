@@ -66,8 +66,8 @@ namespace MapEditor.Document
         }
 
         /// <summary>
-        /// Writes a single Tileset element as the document root, using the same attribute names the
-        /// XML constructor reads.
+        /// Writes a single Tileset element as the document root, with an AutoFringe element for each
+        /// fringe entry, using the same attribute names the XML constructor reads.
         /// </summary>
         public XmlDocument SaveAsXml()
         {
@@ -86,6 +86,27 @@ namespace MapEditor.Document
             node.Attributes.Append(_filenameAttr);
             node.Attributes.Append(_tileWidthAttr);
             node.Attributes.Append(_tileHeightAttr);
+
+            foreach (KeyValuePair<ushort, AutoFringeTiles> _fringe in _autoFringeMap)
+            {
+                XmlElement _autoFringeNode = xml.CreateElement("AutoFringe");
+                AutoFringeTiles _fringeDef = _fringe.Value;
+                _autoFringeNode.SetAttribute("TileId", _fringe.Key.ToString());
+                _autoFringeNode.SetAttribute("Tileset", _fringeDef.TilesetName);
+                _autoFringeNode.SetAttribute("NWOId", _fringeDef.NorthWestOuterTileId.ToString());
+                _autoFringeNode.SetAttribute("NEOId", _fringeDef.NorthEastOuterTileId.ToString());
+                _autoFringeNode.SetAttribute("SWOId", _fringeDef.SouthWestOuterTileId.ToString());
+                _autoFringeNode.SetAttribute("SEOId", _fringeDef.SouthEastOuterTileId.ToString());
+                _autoFringeNode.SetAttribute("WOId", _fringeDef.WestOuterTileId.ToString());
+                _autoFringeNode.SetAttribute("EOId", _fringeDef.EastOuterTileId.ToString());
+                _autoFringeNode.SetAttribute("NOId", _fringeDef.NorthOuterTileId.ToString());
+                _autoFringeNode.SetAttribute("SOId", _fringeDef.SouthOuterTileId.ToString());
+                _autoFringeNode.SetAttribute("NWIId", _fringeDef.NorthWestInnerTileId.ToString());
+                _autoFringeNode.SetAttribute("NEIId", _fringeDef.NorthEastInnerTileId.ToString());
+                _autoFringeNode.SetAttribute("SWIId", _fringeDef.SouthWestInnerTileId.ToString());
+                _autoFringeNode.SetAttribute("SEIId", _fringeDef.SouthEastInnerTileId.ToString());
+                node.AppendChild(_autoFringeNode);
+            }
 
             xml.AppendChild(node);
 

@@ -81,8 +81,9 @@ namespace MapEditor.DocumentView
             {
                 using (Stream iconFile = Assembly.GetExecutingAssembly().GetManifestResourceStream("MapEditor.Icons.Visibility.gif"))
                 {
-                    Bitmap tmp = new Bitmap(iconFile);
-                    this._visibilityIcon = tmp;
+                    // Copied, since a bitmap needs its stream for as long as it lives.
+                    using (Bitmap tmp = new Bitmap(iconFile))
+                        this._visibilityIcon = new Bitmap(tmp);
                 }
             }
         }

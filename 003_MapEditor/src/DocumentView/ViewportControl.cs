@@ -468,8 +468,11 @@ namespace MapEditor.DocumentView
                 // they may already be finalized.
                 if (disposing)
                 {
+                    this._map.Tilesets.TilesetAdded -= new MapEditor.Document.TilesetAddedEventHandler(_tilesets_TilesetAdded);
+                    // Ids skipped by the padding in _tilesets_TilesetAdded hold no view.
                     foreach (TilesetView tilesetView in this._tilesets)
-                        tilesetView.Dispose();
+                        if (tilesetView != null)
+                            tilesetView.Dispose();
                 }
 
                 this._map = null;

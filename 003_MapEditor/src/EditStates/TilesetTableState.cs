@@ -114,12 +114,14 @@ namespace MapEditor.EditStates
 
         /// <summary>
         /// Throws on a duplicate global id, e.g. when the same global tileset is added twice by
-        /// name; a name unknown globally is mapped to InvalidTilesetId.
+        /// name; a name unknown globally stays unmapped, as in OnLocalTilesetsChanged.
         /// </summary>
         private void _localTilesets_TilesetAdded(Object sender, TilesetAddedEventArgs e)
         {
             string name = e.Tileset.Name;
             ushort globalId = GlobalTilesets[name];
+            if (globalId == TilesetTable.InvalidTilesetId)
+                return;
             _localToGlobalMap.Add(e.TilesetId, globalId);
             _globalToLocalMap.Add(globalId, e.TilesetId);
         }

@@ -251,6 +251,11 @@ namespace MapEditor.Preview
 			// disposed first.
 			_mapPreviewCache = new Bitmap(Width, Height);
 			_cacheOutOfDate = true;
+
+			// The map is fitted to the new size, as OnActiveMapStateChanged fits it.
+			if (_activeMapState != null)
+				_reductionFactor = (float)Math.Max(_activeMapState.Map.Width, _activeMapState.Map.Height) /
+					(float)Math.Min(Width, Height);
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
