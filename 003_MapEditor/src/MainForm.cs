@@ -882,7 +882,8 @@ namespace MapEditor
 
 		private void _helpAboutMenuItem_Click(object sender, EventArgs e)
 		{
-			new AboutBox().ShowDialog();
+			using (AboutBox aboutBox = new AboutBox())
+				aboutBox.ShowDialog();
 		}
 
 		private void _viewRendererInformationMenuItem_Click(object sender, EventArgs e)

@@ -206,11 +206,12 @@ namespace MapEditor {
         protected override void OnHandleDestroyed(EventArgs e) {
             base.OnHandleDestroyed(e);
 
+            // Disposed rather than closed, since closing a picker only hides it.
             if (_foregroundTileSelector != null) {
-                _foregroundTileSelector.Close();
+                _foregroundTileSelector.Dispose();
             }
             if (_backgroundTileSelector != null) {
-                _backgroundTileSelector.Close();
+                _backgroundTileSelector.Dispose();
             }
             _foregroundTileSelector = null;
             _backgroundTileSelector = null;

@@ -305,9 +305,12 @@ namespace MapEditor
 			{
 				Tileset tileset = (_tilesetComboBox.SelectedItem as Tileset);
 
-				// Image.FromFile keeps the file locked while the image lives, and the image that
-				// was there before is not disposed here.
+				// Image.FromFile keeps the file locked while the image lives, so the image that
+				// was there before is disposed.
+				Image previousImage					= _tilesetPictureBox.BackgroundImage;
 				_tilesetPictureBox.BackgroundImage	= Image.FromFile( tileset.Filename );
+				if( previousImage != null )
+					previousImage.Dispose();
 				_selectedGlobalTilesetId			= _globalTilesets[tileset.Name];
 				
 				_resizeToFitImage();
@@ -374,9 +377,9 @@ namespace MapEditor
 
 		private void _tilesetPictureBox_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			// Only the button that began the drag may end it; releasing the other button is
-			// ignored.
-			if( e.Button != _dragButton )
+			// Only the button that began the drag may end it; releasing the other button, or a
+			// release with no drag begun, is ignored.
+			if( e.Button != _dragButton || !_dragging )
 				return;
 
 			if( _selectedGlobalTilesetId == EmptyTilesetId )

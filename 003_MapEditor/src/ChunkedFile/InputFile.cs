@@ -52,11 +52,19 @@ namespace MapEditor.ChunkedFile {
             _fileStream = reader;
             _ownsReader = ownsStream;
 
-            byte [] idTag = reader.ReadBytes(8);
-            // Only the first 7 of the 8 tag bytes are decoded as ASCII.
-            _idTag = Encoding.ASCII.GetString(idTag, 0, 7);
+            try {
+                byte [] idTag = reader.ReadBytes(8);
+                // Only the first 7 of the 8 tag bytes are decoded as ASCII.
+                _idTag = Encoding.ASCII.GetString(idTag, 0, 7);
 
-            _version = reader.ReadInt32();
+                _version = reader.ReadInt32();
+            } catch {
+                // A file too short for the header is closed here, as Dispose would close it.
+                if (ownsStream) {
+                    reader.Close();
+                }
+                throw;
+            }
         }
 
         public void RegisterChunkReadCallback(int chunkId, ChunkReadEventHandler handler) {

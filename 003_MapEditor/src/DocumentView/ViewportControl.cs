@@ -80,8 +80,7 @@ namespace MapEditor.DocumentView
                 this._horizontalScroll.DataBindings.Add("Maximum", ActiveViewportState, "MaxScrollX");
                 this._verticalScroll.DataBindings.Add("Maximum", ActiveViewportState, "MaxScrollY");
 
-                // This handler is never removed here; OnActiveViewportStateChanging clears only
-                // the data bindings.
+                // Removed again in OnActiveViewportStateChanging.
                 this._activeViewportState.Scrolled += new EventHandler(_activeViewportState_Scrolled);
                 this._viewport.DataBindings.Add("Cursor", ActiveViewportState, "Cursor");
             }
@@ -105,6 +104,7 @@ namespace MapEditor.DocumentView
                 this._verticalScroll.DataBindings.Clear();
 
                 this._viewport.DataBindings.Clear();
+                this._activeViewportState.Scrolled -= new EventHandler(_activeViewportState_Scrolled);
             }
         }
 

@@ -162,8 +162,8 @@ namespace MapEditor.EditStates
             // Only the dirty region of the mask is cleared, clamped to the scratch bounds. Mask
             // bits set outside it stay set into the next Open.
             int top = (dirtyRegionTop < 0) ? 0 : dirtyRegionTop;
-            int right = (left + dirtyRegionWidth > _tiles.Width) ? _tiles.Width : left + dirtyRegionWidth;
-            int bottom = (top + dirtyRegionHeight > _tiles.Height) ? _tiles.Height : top + dirtyRegionHeight;
+            int right = (dirtyRegionLeft + dirtyRegionWidth > _tiles.Width) ? _tiles.Width : dirtyRegionLeft + dirtyRegionWidth;
+            int bottom = (dirtyRegionTop + dirtyRegionHeight > _tiles.Height) ? _tiles.Height : dirtyRegionTop + dirtyRegionHeight;
             // Clear the area we used on our mask
             for (int y = top; y < bottom; y++)
             {

@@ -201,7 +201,7 @@ namespace MapEditor.Preview
 		/// </summary>
 		private void _map_LayerDeleted(object sender, LayerDeletedEventArgs e)
 		{
-			// Only the list entry is removed; the bitmap itself is not disposed here.
+			_layerPreviews[e.LayerIndex].Dispose();
 			_layerPreviews.RemoveAt(e.LayerIndex);
 			_cacheOutOfDate = true;
 			this.Invalidate();
@@ -232,7 +232,9 @@ namespace MapEditor.Preview
 				this.Cursor = Cursors.Hand;
 
 				// No cache is created in design mode. OnPaint then relies on OnSizeChanged having
-				// created one.
+				// created one, which is replaced here.
+				if (_mapPreviewCache != null)
+					_mapPreviewCache.Dispose();
 				_mapPreviewCache = new Bitmap(Width, Height);
 				_cacheOutOfDate = true;
 			}
@@ -467,6 +469,7 @@ namespace MapEditor.Preview
 				g.DrawImage(preview, area,
 					bitmapArea.Left, bitmapArea.Top, bitmapArea.Width, bitmapArea.Height, GraphicsUnit.Pixel, attrs);
 			}
+			attrs.Dispose();
 		}
 
 		private TilesetPreview _getTilesetPreview(ushort localTilesetId)

@@ -53,6 +53,12 @@ namespace MapEditor.TileSelectionViews
 					}
 				}
 			}
+			catch
+			{
+				// The caller never gets the result when drawing throws, so it is freed here.
+				result.Dispose();
+				throw;
+			}
 			finally
 			{
 				// Loaded tileset images are freed even when drawing throws; only the result

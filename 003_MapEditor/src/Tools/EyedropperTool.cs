@@ -41,7 +41,8 @@ namespace MapEditor.Tools
 			
 			Size tileSize = new Size(layer.TileWidth, layer.TileHeight);
 			
-			Point tileCoord = new Point(coord.X / tileSize.Width, coord.Y / tileSize.Height);
+			// Rounded down, so a click just left of or above the layer gives tile -1.
+			Point tileCoord = new Point((int)System.Math.Floor((double)coord.X / tileSize.Width), (int)System.Math.Floor((double)coord.Y / tileSize.Height));
 
 			// Clicks outside the layer, including negative coordinates, leave both palette
 			// selections unchanged. Buttons other than left and right also change nothing.

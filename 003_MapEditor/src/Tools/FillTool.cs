@@ -57,7 +57,8 @@ namespace MapEditor.Tools
 			bool[,] region = new bool[data.Width, data.Height];
 
 			Size tileSize = new Size(layer.TileWidth, layer.TileHeight);
-			Point tileCoord = new Point(coord.X / tileSize.Width, coord.Y / tileSize.Height);
+			// Rounded down, so a click just left of or above the layer gives tile -1.
+			Point tileCoord = new Point((int)System.Math.Floor((double)coord.X / tileSize.Width), (int)System.Math.Floor((double)coord.Y / tileSize.Height));
 
 			// The bounds start at the clicked tile and grow with the fill.
 			int minx = tileCoord.X, maxx = tileCoord.X;

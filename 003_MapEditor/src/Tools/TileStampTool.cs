@@ -94,7 +94,7 @@ namespace MapEditor.Tools
             // Setup the blanked out tile block -- used if right clicking
             TileBlock _tileStamp = new TileBlock(_width, _height);
 
-            // For any other button the block is committed without being filled.
+            // Any other button places nothing.
             switch (button)
             {
                 case MouseButtons.Left:
@@ -104,6 +104,8 @@ namespace MapEditor.Tools
                     // Add in a fake tile for right click erasing
                     new EmptyTileSelection().FillArea(_tileStamp, 0, 0, _width, _height);
                     break;
+                default:
+                    return;
             }
             // The erase area also uses the foreground selection's size, so it always matches the
             // stamp outline.
