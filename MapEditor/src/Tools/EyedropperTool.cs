@@ -10,7 +10,7 @@ namespace MapEditor.Tools
 {
 	[Description("Eyedropper", "Eyedropper tool")]
 	[HotKey(Keys.E)]
-	internal class EyeDropperTool : ITool
+	internal class EyedropperTool : ITool
 	{
 		public Control CreateOptionsControl() { return null; }
 
