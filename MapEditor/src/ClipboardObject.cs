@@ -97,9 +97,9 @@ namespace MapEditor
 		{
 			// The stream is returned open and the writer is left undisposed, because disposing the
 			// writer would close the stream.
-			MemoryStream sst = new MemoryStream();
+			MemoryStream stream = new MemoryStream();
 
-			BinaryWriter writer = new BinaryWriter(sst);
+			BinaryWriter writer = new BinaryWriter(stream);
 			writer.Write(_tileWidth);
 			writer.Write(_tileHeight);
 			writer.Write(_tiles.Width);
@@ -119,7 +119,7 @@ namespace MapEditor
 			// The stream is rewound so the caller can read it from the start without seeking
 			// first.
 			writer.Seek(0, SeekOrigin.Begin);
-			return sst;
+			return stream;
 		}
 
 	}

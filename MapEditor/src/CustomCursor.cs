@@ -35,18 +35,18 @@ namespace MapEditor
                 andmask[andMaskPos] = 0xFF;
             }
 
-            int andMaskPos2 = 0;
+            int xorMaskPos = 0;
 
             for (int y = 0; y < height; y++)
             {
                 // Each row starts on its own pitch boundary regardless of width.
-                andMaskPos2 = y * pitch / 8;
+                xorMaskPos = y * pitch / 8;
 
                 for (int x = 0; x < width; x += 8)
                 {
                     // Packs 8 pixels per byte, most significant bit leftmost; the bounds checks
                     // zero the pixels past width in the last byte.
-                    xormask[andMaskPos2] =
+                    xormask[xorMaskPos] =
                             (byte)(
                             ((x < width) && mask[x, y] ? 0x80 : 0) |
                             ((x + 1 < width) && mask[x + 1, y] ? 0x40 : 0) |
@@ -57,7 +57,7 @@ namespace MapEditor
                             ((x + 6 < width) && mask[x + 6, y] ? 0x02 : 0) |
                             ((x + 7 < width) && mask[x + 7, y] ? 0x01 : 0));
 
-                    andMaskPos2++;
+                    xorMaskPos++;
                 }
             }
 

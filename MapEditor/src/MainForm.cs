@@ -349,20 +349,20 @@ namespace MapEditor
 			if (_viewGridMenuItem.Checked)
 			{
 				// Draw the grid
-				ViewportState ba = _editContext.GetEditState<ViewportState>("ViewportState");
-				MapState msa = _editContext.GetEditState<MapState>(typeof(MapState));
+				ViewportState viewportState = _editContext.GetEditState<ViewportState>("ViewportState");
+				MapState mapState = _editContext.GetEditState<MapState>(typeof(MapState));
 
-				Map map = msa.Map;
+				Map map = mapState.Map;
 				Layer layer = null;
-				if (msa.IsSelectedLayerValid())
-					layer = map.Layers[msa.SelectedLayerIndex];
+				if (mapState.IsSelectedLayerValid())
+					layer = map.Layers[mapState.SelectedLayerIndex];
 
 				if (null == layer)
 					return;
 
 				// Calculate the on-screen tile size and location
-				Point topLeftMap = ba.MapWindowCoordToMapCoord(0, 0);
-				Point bottomRightMap = ba.MapWindowCoordToMapCoord(_viewportControl.Width, _viewportControl.Height);
+				Point topLeftMap = viewportState.MapWindowCoordToMapCoord(0, 0);
+				Point bottomRightMap = viewportState.MapWindowCoordToMapCoord(_viewportControl.Width, _viewportControl.Height);
 
 				int xTileSize = layer.TileWidth;
 				int yTileSize = layer.TileHeight;
@@ -783,11 +783,9 @@ namespace MapEditor
 				ScratchLayerState scratchState = _editContext.GetEditState<ScratchLayerState>("ScratchLayerState");
 				
 				// Calculate the tilesize and the size of the map visible on-screen
-				Point mapViewPortPixelOffset = viewportState.MapWindowCoordToMapCoord(0, 0);
-				// Despite its name, this holds the bottom-right map coordinate and is used as the
-				// right/bottom edge, not as a size.
-				Point mapViewPortPixelSize = viewportState.MapWindowCoordToMapCoord(_viewportControl.ClientSize.Width, _viewportControl.ClientSize.Height);				
-				_mapView.DrawRegion(Rectangle.FromLTRB(mapViewPortPixelOffset.X, mapViewPortPixelOffset.Y, mapViewPortPixelSize.X, mapViewPortPixelSize.Y), scratchState);
+				Point topLeftMap = viewportState.MapWindowCoordToMapCoord(0, 0);
+				Point bottomRightMap = viewportState.MapWindowCoordToMapCoord(_viewportControl.ClientSize.Width, _viewportControl.ClientSize.Height);
+				_mapView.DrawRegion(Rectangle.FromLTRB(topLeftMap.X, topLeftMap.Y, bottomRightMap.X, bottomRightMap.Y), scratchState);
 				
 				// Order matters: the map is drawn first, then the grid, then the selection on top.
 				_drawGrid();

@@ -60,8 +60,8 @@ namespace MapEditor.ChunkedFile
             int dataLen = input.ReadInt32();
             // ReadBytes returns fewer bytes at the end of the stream without throwing, so a
             // truncated chunk yields a shorter buffer.
-            byte[] dataStuff = input.ReadBytes(dataLen);
-            _stream = new MemoryStream(dataStuff);
+            byte[] data = input.ReadBytes(dataLen);
+            _stream = new MemoryStream(data);
             _reader = new BinaryReader(_stream);
         }
 
@@ -75,9 +75,9 @@ namespace MapEditor.ChunkedFile
             // GetBuffer can be longer than the data written. Position bounds the output, so
             // writing must end at the stream's end. For example, 10 bytes written produce 18 bytes
             // of output: 4 for the id, 4 for the length and 10 of data.
-            byte[] _buffer = _stream.GetBuffer();
+            byte[] buffer = _stream.GetBuffer();
             output.Write((int)_stream.Position);
-            output.Write(_buffer, 0, (int)_stream.Position);
+            output.Write(buffer, 0, (int)_stream.Position);
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace MapEditor.ChunkedFile {
     /// </summary>
     public class InputFile : IDisposable {
         private bool _ownsReader;
-        private BinaryReader _fileStream;
+        private BinaryReader _reader;
         private int _version;
 
         /// <summary>
@@ -48,9 +48,9 @@ namespace MapEditor.ChunkedFile {
         private string _idTag = String.Empty;
         private Dictionary<int, ChunkReadEventHandler> _callbacks = new Dictionary<int, ChunkReadEventHandler>();
 
-        private InputFile(BinaryReader reader, bool ownsStream) {
-            _fileStream = reader;
-            _ownsReader = ownsStream;
+        private InputFile(BinaryReader reader, bool ownsReader) {
+            _reader = reader;
+            _ownsReader = ownsReader;
 
             try {
                 byte [] idTag = reader.ReadBytes(8);
@@ -60,7 +60,7 @@ namespace MapEditor.ChunkedFile {
                 _version = reader.ReadInt32();
             } catch {
                 // A file too short for the header is closed here, as Dispose would close it.
-                if (ownsStream) {
+                if (ownsReader) {
                     reader.Close();
                 }
                 throw;
@@ -80,10 +80,10 @@ namespace MapEditor.ChunkedFile {
         public Chunk ReadChunk() {
             // Returns null only when the stream is exactly at its end. A truncated chunk is left
             // to Chunk's constructor.
-            if (_fileStream.BaseStream.Position == _fileStream.BaseStream.Length) {
+            if (_reader.BaseStream.Position == _reader.BaseStream.Length) {
                 return null;
             }
-            return new Chunk(_fileStream);
+            return new Chunk(_reader);
         }
 
         public void ReadAllChunks() {
@@ -119,13 +119,13 @@ namespace MapEditor.ChunkedFile {
         /// </summary>
         protected void Dispose(bool disposing) {
             if (!_disposed) {
-                if (disposing && _fileStream != null) {
+                if (disposing && _reader != null) {
                     if (_ownsReader) {
-                        _fileStream.Close();
+                        _reader.Close();
                     }
                 }
 
-                _fileStream = null;
+                _reader = null;
                 _ownsReader = false;
 
                 _disposed = true;

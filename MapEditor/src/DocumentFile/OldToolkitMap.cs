@@ -139,8 +139,8 @@ namespace MapEditor.DocumentFile
                 throw new Exception("Invalid old toolkit map file.");
             int version = reader.ReadInt32();
             // This is a length prefix of a single byte, so at most 255 bytes follow.
-            int gameIndex = reader.ReadByte();
-            Encoding.ASCII.GetString(reader.ReadBytes(gameIndex)); // skip
+            int gameIndexLength = reader.ReadByte();
+            Encoding.ASCII.GetString(reader.ReadBytes(gameIndexLength)); // skip
             int fogEnabled = reader.ReadInt32();
             if (version >= 2)
             {
@@ -230,15 +230,15 @@ namespace MapEditor.DocumentFile
                     throw new Exception("Width of layer is invalid.");
                 if (height != newLayer.Tiles.Height)
                     throw new Exception("Height of layer is invalid.");
-                int i1 = 0;
-                for (int j1 = 0; j1 < height; j1++)
+                int tileIndex = 0;
+                for (int y = 0; y < height; y++)
                 {
-                    for (int i2 = 0; i2 < width; i2++)
+                    for (int x = 0; x < width; x++)
                     {
-                        // Tiles are stored row-major, so index i1 = y * width + x. Tile indices of
+                        // Tiles are stored row-major, so tileIndex = y * width + x. Tile indices of
                         // 1024 or more become Tile.Empty.
-                        newLayer.Tiles[i2, j1] = (tiles[i1] >= 1024) ? Tile.Empty : new Tile (tilesetId, tiles[i1]);
-                        i1++;
+                        newLayer.Tiles[x, y] = (tiles[tileIndex] >= 1024) ? Tile.Empty : new Tile (tilesetId, tiles[tileIndex]);
+                        tileIndex++;
                     }
                 }
             }

@@ -164,7 +164,7 @@ namespace MapEditor.DocumentView
 
                 e.DrawBackground();
 
-                System.Drawing.Color BackgroundColor = (e.State & DrawItemState.Selected) != 0
+                System.Drawing.Color textColor = (e.State & DrawItemState.Selected) != 0
                     ? System.Drawing.SystemColors.ActiveCaptionText
                     : System.Drawing.SystemColors.ControlText;
 
@@ -181,7 +181,7 @@ namespace MapEditor.DocumentView
                         e.Graphics.DrawImage(previewImage, new Rectangle(e.Bounds.Left + 20, e.Bounds.Top, 40, 40), new Rectangle(0, 0, previewImage.Width, previewImage.Height), GraphicsUnit.Pixel);
                 }
 
-                using (System.Drawing.Brush stringBrush = new System.Drawing.SolidBrush(BackgroundColor))
+                using (System.Drawing.Brush stringBrush = new System.Drawing.SolidBrush(textColor))
                 {
                     // Text and icon are centred vertically within the 40-pixel row.
                     int textTop = (e.Bounds.Top + e.Bounds.Bottom) / 2 - this.Font.Height / 2;

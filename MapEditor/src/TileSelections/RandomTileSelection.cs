@@ -55,17 +55,16 @@ namespace MapEditor.TileSelections
         }
 
         /// <summary>
-        /// The loops use clippedWidth and clippedHeight as exclusive end coordinates, not as
-        /// extents. Each cell gets a uniformly random tile from the block.
+        /// Each cell gets a uniformly random tile from the block.
         /// </summary>
         public override void FillArea(TileBlock layer, int left, int top, int width, int height)
         {
-            int clippedTop, clippedLeft, clippedWidth, clippedHeight;
-            Clip(layer, left, top, width, height, out clippedLeft, out clippedTop, out clippedWidth, out clippedHeight);
+            int clippedTop, clippedLeft, clippedRight, clippedBottom;
+            Clip(layer, left, top, width, height, out clippedLeft, out clippedTop, out clippedRight, out clippedBottom);
 
-            for (int i = clippedTop; i < clippedHeight; i++)
+            for (int i = clippedTop; i < clippedBottom; i++)
             {
-                for (int j = clippedLeft; j < clippedWidth; j++)
+                for (int j = clippedLeft; j < clippedRight; j++)
                 {
                     layer[j, i] = _tiles[_random.Next(_tiles.Width), _random.Next(_tiles.Height)];
                 }
@@ -83,11 +82,11 @@ namespace MapEditor.TileSelections
         /// </summary>
         public override void FillArea(TileBlock layer, int left, int top, int width, int height, bool[,] mask, int maskLeft, int maskTop)
         {
-            int clippedTop, clippedLeft, clippedWidth, clippedHeight;
-            Clip(layer, left, top, width, height, out clippedLeft, out clippedTop, out clippedWidth, out clippedHeight);
-            for (int i = clippedTop; i < clippedHeight; i++)
+            int clippedTop, clippedLeft, clippedRight, clippedBottom;
+            Clip(layer, left, top, width, height, out clippedLeft, out clippedTop, out clippedRight, out clippedBottom);
+            for (int i = clippedTop; i < clippedBottom; i++)
             {
-                for (int j = clippedLeft; j < clippedWidth; j++)
+                for (int j = clippedLeft; j < clippedRight; j++)
                 {
                     if (mask[j - left + maskLeft, i - top + maskTop])
                     {

@@ -316,8 +316,8 @@ namespace MapEditor.Tools
         private void _makeCursor(int size)
         {
             int maskWidth, maskHeight;
-            bool[,] inlineCursor = _shape.GetBrushMaskOutline(size, out maskWidth, out maskHeight);
-            Cursor newCursor = CustomCursor.CreateInversingCursor(inlineCursor, maskWidth, maskHeight);
+            bool[,] outlineMask = _shape.GetBrushMaskOutline(size, out maskWidth, out maskHeight);
+            Cursor newCursor = CustomCursor.CreateInversingCursor(outlineMask, maskWidth, maskHeight);
             // The old cursor is disposed only after the new one exists, so the viewport always has
             // one to show.
             if (_currentCursor != null)
