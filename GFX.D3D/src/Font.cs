@@ -54,18 +54,18 @@ namespace GFX.D3D
 
 			int x = 0, y = 0;
 			// HorizontalCentre is tested before Left and Right, so a value that has both bits uses centring.
-			if (((int)alignment & (int)TextAlignment.HorizontalCentre) == (int)TextAlignment.HorizontalCentre)
+			if ((alignment & TextAlignment.HorizontalCentre) == TextAlignment.HorizontalCentre)
 				x = ((int)area.Left + (int)area.Right) / 2 - textarea.Width / 2;
-			else if (((int)alignment & (int)TextAlignment.Left) == (int)TextAlignment.Left)
+			else if ((alignment & TextAlignment.Left) == TextAlignment.Left)
 				x = (int)area.Left;
-			else if (((int)alignment & (int)TextAlignment.Right) == (int)TextAlignment.Right)
+			else if ((alignment & TextAlignment.Right) == TextAlignment.Right)
 				x = (int)area.Right - textarea.Width;
 
-			if (((int)alignment & (int)TextAlignment.Top) == (int)TextAlignment.Top)
+			if ((alignment & TextAlignment.Top) == TextAlignment.Top)
 				y = (int)area.Top;
-			else if (((int)alignment & (int)TextAlignment.VerticalCentre) == (int)TextAlignment.VerticalCentre)
+			else if ((alignment & TextAlignment.VerticalCentre) == TextAlignment.VerticalCentre)
 				y = ((int)area.Top + (int)area.Bottom) / 2 - textarea.Height / 2;
-			else if (((int)alignment & (int)TextAlignment.Bottom) == (int)TextAlignment.Bottom)
+			else if ((alignment & TextAlignment.Bottom) == TextAlignment.Bottom)
 				y = (int)area.Bottom - textarea.Height;
 
 			// NoClip lets text longer than the area spill past its edges.

@@ -67,19 +67,11 @@ namespace GFX.D3D
 			if (!_Textures.ContainsKey(textureId))
 				return Size.Empty;
 
-			Texture texture = _Textures[textureId];
-
-			int width, height;
-			Size size;
-			using (Surface surface = texture.D3DTexture.GetSurfaceLevel(0))
+			using (Surface surface = _Textures[textureId].D3DTexture.GetSurfaceLevel(0))
 			{
 				SurfaceDescription desc = surface.Description;
-
-				width = desc.Width;
-				height = surface.Description.Height;
-				size = new Size(width, height);
+				return new Size(desc.Width, desc.Height);
 			}
-			return size;
 		}
 
 		public void CloseTexture(int textureId)

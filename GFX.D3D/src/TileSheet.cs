@@ -85,10 +85,10 @@ namespace GFX.D3D
 		{
 			if (NeedsUpdate)
 			{
-				// This counts tiles, not vertices; every tile gets 4 vertices and 6 indices.
-				int vertexCount = Width * Height;
-				int numVertices = vertexCount * 4;
-				int numIndices = vertexCount * 6;
+				// Every tile gets 4 vertices and 6 indices.
+				int tileCount = Width * Height;
+				int numVertices = tileCount * 4;
+				int numIndices = tileCount * 6;
 
 				// The buffers are allocated once at the size of the whole sheet; the sheet size
 				// never changes afterwards.
@@ -114,12 +114,12 @@ namespace GFX.D3D
 				{
 					for (int x = 0; x < Width; x++)
 					{
-						float xpos = (float)x * twidth;
-						float ypos = (float)y * theight;
+						float xpos = x * twidth;
+						float ypos = y * theight;
 						// The tile index runs row by row: with a tileset 8 wide, index 19 is
 						// column 3, row 2, so u = 3/8.
-						float xuv = (float)(_Tiles[x, y].TileIndex % Tileset.Width) / (float)Tileset.Width;
-						float yuv = (float)(_Tiles[x, y].TileIndex / Tileset.Width) / (float)Tileset.Height;
+						float xuv = (float)(_Tiles[x, y].TileIndex % Tileset.Width) / Tileset.Width;
+						float yuv = (float)(_Tiles[x, y].TileIndex / Tileset.Width) / Tileset.Height;
 
 						// 0-------1
 						// |	   |
@@ -173,10 +173,10 @@ namespace GFX.D3D
 
 					_Device.VertexFormat = VertexFormats.Texture1 | VertexFormats.Position;
 
-					int vertexCount = Width * Height;
+					int tileCount = Width * Height;
 
 					// Two triangles per tile: a 10×10 sheet draws 400 vertices as 200 triangles.
-					_Device.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, 0, vertexCount * 4, 0, vertexCount * 2);
+					_Device.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, 0, tileCount * 4, 0, tileCount * 2);
 				}
 				finally
 				{

@@ -83,8 +83,7 @@ namespace MapEditor
                 }
                 else
                 {
-                    ushort localId = _localTilesets.AddTileset(t);
-                    return localId;
+                    return _localTilesets.AddTileset(t);
                 }
             }
         }

@@ -14,9 +14,8 @@ namespace MapEditor
 
 		public Migrator(IEditContext editState)
 		{
-			UndoHistoryState state = editState.GetEditState<UndoHistoryState>(typeof(UndoHistoryState));
 			_editState = editState;
-			_historyState = state;
+			_historyState = editState.GetEditState<UndoHistoryState>(typeof(UndoHistoryState));
 		}
 
 		public void CommitAction(IAction action)

@@ -15,9 +15,9 @@ namespace MapEditor
 	public class TileSelectForm : System.Windows.Forms.Form
 	{
 		/// <summary>
-		/// Sentinel meaning no tileset is chosen; a real tileset id must never equal 65535.
+		/// Sentinel meaning no tileset is chosen, the id the table gives for a name it lacks.
 		/// </summary>
-		private const ushort EmptyTilesetId = 65535;
+		private const ushort EmptyTilesetId = TilesetTable.InvalidTilesetId;
 
 		private System.ComponentModel.IContainer components;
 

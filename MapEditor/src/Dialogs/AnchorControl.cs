@@ -73,8 +73,8 @@ namespace MapEditor.Dialogs
 
             // Float thirds keep the grid lines and highlight even when the size is not a multiple
             // of three.
-            float xDivision = ((float)ClientSize.Width) / 3.0f;
-            float yDivision = ((float)ClientSize.Height) / 3.0f;
+            float xDivision = ClientSize.Width / 3.0f;
+            float yDivision = ClientSize.Height / 3.0f;
 
             pe.Graphics.Clear(Color.White);
 

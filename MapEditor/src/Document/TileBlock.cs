@@ -125,8 +125,8 @@ namespace MapEditor.Document {
             TileBlock scaledBlock = new TileBlock(outputWidth, outputHeight);
 
             // A source with zero width or height gives a division by zero.
-            float xScale = (float)outputWidth / (float)Width;
-            float yScale = (float)outputHeight / (float)Height;
+            float xScale = (float)outputWidth / Width;
+            float yScale = (float)outputHeight / Height;
 
             for (int outY = 0; outY < outputHeight; ++outY) {
                 int inY = (int)(outY / yScale);

@@ -15,7 +15,7 @@ namespace MapEditor.Document
         /// Returned when a name is not in the table; ushort.MaxValue, so a table can hold 65535
         /// usable ids.
         /// </summary>
-        public const ushort InvalidTilesetId = 65535;
+        public const ushort InvalidTilesetId = ushort.MaxValue;
 
         public int TilesetCount
         {

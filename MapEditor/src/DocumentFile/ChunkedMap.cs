@@ -54,7 +54,7 @@ namespace MapEditor.DocumentFile
 			}
 			
 			Map map = _loadMapHeader(input.Version, chunk);
-			ChunkedMapReader mapReader = new ChunkedMapReader(map, globalTilesets, input);
+			new ChunkedMapReader(map, globalTilesets, input);
 			
 			return map;
 		}
@@ -177,8 +177,7 @@ namespace MapEditor.DocumentFile
 								
 				foreach (Tileset tileset in table)
 				{
-					ushort tilesetId;
-					tilesetId = table[tileset.Name];
+					ushort tilesetId = table[tileset.Name];
 					// Tileset ID.
 					chunk.Writer.Write(tilesetId);
 					

@@ -36,7 +36,7 @@ namespace MapEditor.DocumentFile
                             throw (new Exception("Can't Read 1"));
                         // Byte i supplies bits 8*i to 8*i+7; bytes 01 02 00 00 00 00 00 00 give
                         // 513.
-                        outSize |= ((long)(byte)v) << (8 * i);
+                        outSize |= ((long)v) << (8 * i);
                     }
 
                     // Everything after the 13-byte header is treated as compressed data.
@@ -70,8 +70,7 @@ namespace MapEditor.DocumentFile
 
                     input.Position = 0;
 
-                    long fileSize;
-                    fileSize = input.Length;
+                    long fileSize = input.Length;
                     for (int i = 0; i < 8; i++)
                         output.WriteByte((Byte)(fileSize >> (8 * i)));
 

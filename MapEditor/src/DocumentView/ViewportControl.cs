@@ -404,7 +404,7 @@ namespace MapEditor.DocumentView
 
                     // Assumes every non-empty tile's tileset id has been registered through
                     // TilesetAdded.
-                    TilesetView tileset = this._tilesets[(int)tile.TilesetId];
+                    TilesetView tileset = this._tilesets[tile.TilesetId];
                     tileset.DrawTile(tile.TileId,
                         new PointF(x * tileWidth, y * tileHeight), depth);
                 }
@@ -429,7 +429,7 @@ namespace MapEditor.DocumentView
                     if (tile == MapEditor.Document.Tile.Empty)
                         continue;
 
-                    TilesetView tileset = this._tilesets[(int)tile.TilesetId];
+                    TilesetView tileset = this._tilesets[tile.TilesetId];
                     tileset.DrawTile(tile.TileId,
                         new PointF(x * tileWidth, y * tileHeight), depth);
                 }
@@ -442,7 +442,7 @@ namespace MapEditor.DocumentView
             while (this._tilesets.Count <= e.TilesetId)
                 this._tilesets.Add(null);
 
-            this._tilesets[(int)e.TilesetId] = new TilesetView(
+            this._tilesets[e.TilesetId] = new TilesetView(
                 this._device.SpriteFactory, e.Tileset.Filename,
                 e.Tileset.TileWidth, e.Tileset.TileHeight);
         }

@@ -30,10 +30,10 @@ namespace MapEditor.EditStates
             }
             // The scale is the ratio of tile sizes: a 4x4 block of 32px tiles becomes 8x8 at 16px.
             // The int cast truncates fractions.
-            float x = (float)_originalSelectionSize.Width / (float)tileSize.Width;
-            float y = (float)_originalSelectionSize.Height / (float)tileSize.Height;
-            int width = (int)(_selections[_originalSelectionSize].Width * x);
-            int height = (int)(_selections[_originalSelectionSize].Height * y);
+            float xScale = (float)_originalSelectionSize.Width / tileSize.Width;
+            float yScale = (float)_originalSelectionSize.Height / tileSize.Height;
+            int width = (int)(_selections[_originalSelectionSize].Width * xScale);
+            int height = (int)(_selections[_originalSelectionSize].Height * yScale);
             _selections[tileSize] = _selections[_originalSelectionSize].Scale(width, height);
             return _selections[tileSize];
         }

@@ -144,7 +144,7 @@ namespace MapEditor.Preview
 				// The longer map side is fitted to the shorter control side, so the whole map
 				// fits. For example, a 4096-wide map in a 128-pixel control gives a factor of 32.
 				_reductionFactor = (float)Math.Max(_activeMapState.Map.Width, _activeMapState.Map.Height) /
-					(float)Math.Min(Width, Height);
+					Math.Min(Width, Height);
 
 				_makeLayerPreviews();
 				this.Invalidate();
@@ -178,7 +178,6 @@ namespace MapEditor.Preview
 			}
 			else
 			{
-				Layer layer = _activeMapState.Map.Layers[e.LayerIndex];
 				_updateLayerPreview(e.LayerIndex, _layerPreviews[e.LayerIndex], new Rectangle(e.Left, e.Top, e.Width, e.Height));
 			}
 
@@ -257,7 +256,7 @@ namespace MapEditor.Preview
 			// The map is fitted to the new size, as OnActiveMapStateChanged fits it.
 			if (_activeMapState != null)
 				_reductionFactor = (float)Math.Max(_activeMapState.Map.Width, _activeMapState.Map.Height) /
-					(float)Math.Min(Width, Height);
+					Math.Min(Width, Height);
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
@@ -268,9 +267,8 @@ namespace MapEditor.Preview
 			{
 				// Control pixels are multiplied by the map-to-control scale to give map
 				// coordinates for the viewport scroll.
-				float windowToTilesetFactor = _reductionFactor;
-				float x = (float)e.X * windowToTilesetFactor;
-				float y = (float)e.Y * windowToTilesetFactor;
+				float x = e.X * _reductionFactor;
+				float y = e.Y * _reductionFactor;
 				_activeViewportState.Scroll = new Point((int)x, (int)y);
 			}
 		}
@@ -296,17 +294,17 @@ namespace MapEditor.Preview
 
 			if (_activeViewportState != null && _activeMapState != null)
 			{
-				Point my01 = _activeViewportState.MapWindowCoordToMapCoord(0, 0);
-				Point my11 = _activeViewportState.MapWindowCoordToMapCoord(_activeViewportState.Width,
+				Point topLeftMap = _activeViewportState.MapWindowCoordToMapCoord(0, 0);
+				Point bottomRightMap = _activeViewportState.MapWindowCoordToMapCoord(_activeViewportState.Width,
 					_activeViewportState.Height);
 
 				// Map coordinates are divided by the same scale used for clicks, so the white
 				// rectangle shows the visible viewport area.
 				float factor = 1f / _reductionFactor;
-				float x = my01.X;
-				float y = my01.Y;
-				float width = my11.X - x;
-				float height = my11.Y - y;
+				float x = topLeftMap.X;
+				float y = topLeftMap.Y;
+				float width = bottomRightMap.X - x;
+				float height = bottomRightMap.Y - y;
 
 				pe.Graphics.DrawRectangle(Pens.White, x * factor, y * factor, width * factor, height * factor);
 			}

@@ -1,8 +1,3 @@
-using MapEditor.FilterAttributes;
-using MapEditor.ToolAttributes;
-using System.Windows.Forms;
-using MapEditor.TileSelectionViews;
-
 namespace MapEditor.ShapeMasks
 {
 	/// <summary>

@@ -39,8 +39,8 @@ namespace MapEditor.Actions.Transforms
 
             // Ratio of tile sizes maps destination cells onto source cells; a 64-pixel destination
             // over a 32-pixel source reads source cell 2x for destination cell x.
-            float tileCoordsMultWidth = (float)destinationLayer.TileWidth / (float)sourceLayer.TileWidth;
-            float tileCoordsMultHeight = (float)destinationLayer.TileHeight / (float)sourceLayer.TileHeight;
+            float tileCoordsMultWidth = (float)destinationLayer.TileWidth / sourceLayer.TileWidth;
+            float tileCoordsMultHeight = (float)destinationLayer.TileHeight / sourceLayer.TileHeight;
 
             for (int y = 0; y < destinationTiles.Height; y++)
             {
