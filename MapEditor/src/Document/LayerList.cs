@@ -198,7 +198,7 @@ namespace MapEditor.Document
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return (System.Collections.IEnumerator)_layers.GetEnumerator();
+            return _layers.GetEnumerator();
         }
 
         #endregion

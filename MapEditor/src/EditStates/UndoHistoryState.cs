@@ -146,11 +146,11 @@ namespace MapEditor.EditStates {
         }
 
         public IEnumerator<IAction> GetEnumerator() {
-            return ((IEnumerable<IAction>)_actions).GetEnumerator();
+            return _actions.GetEnumerator();
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() {
-            return ((System.Collections.IEnumerable)_actions).GetEnumerator();
+            return _actions.GetEnumerator();
         }
     }
 }

@@ -4,9 +4,7 @@ using MapEditor.EditStates;
 using System.Windows.Forms;
 using MapEditor.Document;
 using System.Collections.Generic;
-using System.Timers;
 using System.Drawing.Imaging;
-using System.Runtime.CompilerServices;
 
 namespace MapEditor.Preview
 {
